@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CreateAnotherIcon : MonoBehaviour {
+	void Start () {
+		
+	}
+	
+	void Update () {
+	
+	}
+}
