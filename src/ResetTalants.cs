@@ -94,8 +94,7 @@ public class ResetTalants : MonoBehaviour {
 		Game_Statistic.Talant_25_number = 1;
 		Game_Statistic.Talant_26_number = 0.0001f;
 		Game_Statistic.Talant_Cost_Slot = 1;
-		// Talent 25 is saved as 0 but set to 1 in memory above.
-		ObscuredPrefs.SetFloat ("Talant_25_number", 0f);
+		ObscuredPrefs.SetFloat ("Talant_25_number", 1f);
 		ObscuredPrefs.SetFloat ("Talant_26_number", 0.0001f);
 		ObscuredPrefs.SetDouble ("Talant_Cost_Slot", 1);
 		// Treasure chance follows talent 10, which is now back at 1.

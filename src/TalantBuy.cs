@@ -26,7 +26,7 @@ public class TalantBuy: MonoBehaviour
     /// Static number of levels to buy per click, shared by all instances. Each pass of the loop in
     /// BuyTalant buys at most one level.
     /// </summary>
-    public static int CountToBuy;
+    public static int CountToBuy = 1;
     public GameObject[] sound_crystal;
     /// <summary>
     /// Index into sound_crystal. It cycles 0..6, so that array needs at least seven entries with

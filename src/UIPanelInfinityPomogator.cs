@@ -74,7 +74,7 @@ public class UIPanelInfinityPomogator : SimplePanel {
     void OnSuccess()
     {
         // Only a purchase matching BuyID refreshes the buttons.
-        if (_purchaseId == BuyID.ToString())
+        if (_purchaseId == gConstants.BuyList[BuyID])
         {
             Check();
         }
