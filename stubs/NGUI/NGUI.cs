@@ -123,21 +123,26 @@ public static class Localization
 {
     static string[] languages;
     static Dictionary<string, string[]> table;
-    static string _language = "English";
+    static string _language;
     internal static event Action Changed;
 
     /// <summary>The data file; by default Resources/Localization.csv beside the program.</summary>
     public static string FilePath = Path.Combine(AppContext.BaseDirectory, "Resources", "Localization.csv");
 
+    /// <summary>The chosen language, kept in the player prefs as NGUI does.</summary>
     public static string language
     {
-        get { return _language; }
+        get { return _language ?? (_language = PlayerPrefs.GetString("Language", "English")); }
         set
         {
             _language = value;
+            PlayerPrefs.SetString("Language", value);
             Changed?.Invoke();
         }
     }
+
+    /// <summary>Forgets the cached language, so the next read takes it from the prefs.</summary>
+    public static void Reload() { _language = null; }
 
     static void Load()
     {
@@ -178,7 +183,7 @@ public static class Localization
     public static string Get(string key)
     {
         if (table == null) Load();
-        int column = Array.IndexOf(languages, _language);
+        int column = Array.IndexOf(languages, language);
         if (table.TryGetValue(key, out var row) && column >= 0 && column < row.Length && row[column].Length > 0)
             return row[column].Replace("\\n", "\n");
         return key;

@@ -245,15 +245,24 @@ namespace UnityEngine
         /// <summary>Runs an action at the start of the next frame (used by the kits' stand-ins).</summary>
         public static void OnNextFrame(Action a) { nextFrame.Add(a); }
 
-        static MethodInfo Find(Type t, string method)
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+        static MethodInfo Find(Type type, string method)
         {
+            if (methods.TryGetValue((type, method), out var cached)) return cached;
+            var t = type;
+            MethodInfo found = null;
             for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
-                if (m != null) return m;
+                if (m != null)
+                {
+                    found = m;
+                    break;
+                }
             }
-            return null;
+            return methods[(type, method)] = found;
         }
 
         internal static object Send(Behaviour b, string method, object arg = null)
@@ -267,10 +276,15 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                // As the engine does: the exception is logged and the frame goes on.
+                Errors.Add(e.InnerException);
+                Debug.LogError(e.InnerException);
                 return null;
             }
         }
+
+        /// <summary>Exceptions the scripts threw, logged as the engine logs them.</summary>
+        public static readonly List<Exception> Errors = new List<Exception>();
 
         internal static void Wake(Component c)
         {
@@ -337,7 +351,20 @@ namespace UnityEngine
             while (co.stack.Count > 0)
             {
                 var top = co.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Errors.Add(e);
+                    Debug.LogError(e);
+                    more = false;
+                    co.stack.Clear();
+                    break;
+                }
+                if (!more)
                 {
                     co.stack.Pop();
                     continue;
@@ -443,12 +470,15 @@ namespace UnityEngine
         /// <summary>Forgets every object and timer, as a new start of the player does.</summary>
         public static void Reset()
         {
+            foreach (var go in objects.ToList())
+                if (!go.destroyed && go.transform.parent == null) go.DestroyObject();
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
             nextFrame.Clear();
             pendingLevel = null;
             QuitRequested = false;
+            Errors.Clear();
             Time.timeScale = 1;
             Time.time = Time.realtimeSinceStartup = 0;
         }
