@@ -59,6 +59,7 @@ namespace UnityEngine
             transform.Attach(this);
             components.Add(transform);
             Engine.objects.Add(this);
+            Engine.hierarchyVersion++;
         }
 
         public GameObject gameObject { get { return this; } }
@@ -79,12 +80,14 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(t);
             c.Attach(this);
             components.Add(c);
+            Engine.hierarchyVersion++;
             if (activeInHierarchy) Engine.Wake(c);
             return c;
         }
         internal void RemoveComponent(Component c)
         {
             if (!components.Remove(c)) return;
+            Engine.hierarchyVersion++;
             if (c is Behaviour b && b.awoken && b.enabled && activeInHierarchy) Engine.Send(b, "OnDisable");
             if (c is Behaviour d && d.awoken) Engine.Send(d, "OnDestroy");
             c.destroyed = true;
@@ -105,6 +108,7 @@ namespace UnityEngine
             transform.parent = null;
             destroyed = true;
             Engine.objects.Remove(this);
+            Engine.hierarchyVersion++;
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
@@ -237,10 +241,25 @@ namespace UnityEngine
         public static bool QuitRequested;
 
         public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
-        internal static IEnumerable<Component> ActiveComponents()
+        internal static List<Component> ActiveComponents()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
+            var list = new List<Component>();
+            foreach (var o in objects)
+                if (o.transform.parent == null) Collect(o, list);
+            return list;
         }
+
+        static void Collect(GameObject go, List<Component> list)
+        {
+            if (!go.activeSelf) return;
+            list.AddRange(go.components);
+            foreach (var child in go.transform.Children) Collect(child.gameObject, list);
+        }
+
+        /// <summary>Counts activation and parent changes, so a frame knows when its list went stale.</summary>
+        internal static int hierarchyVersion;
+        static int cachedVersion = -1;
+        static List<Behaviour> cached;
 
         /// <summary>Runs an action at the start of the next frame (used by the kits' stand-ins).</summary>
         public static void OnNextFrame(Action a) { nextFrame.Add(a); }
@@ -306,6 +325,7 @@ namespace UnityEngine
 
         internal static void HierarchyChanged(GameObject go, bool before)
         {
+            hierarchyVersion++;
             bool after = go.activeInHierarchy;
             if (before == after) return;
             foreach (var g in Tree(go).ToList())
@@ -407,25 +427,34 @@ namespace UnityEngine
                 nextFrame.Remove(a);
                 a();
             }
-            foreach (var c in ActiveComponents())
+            if (cachedVersion != hierarchyVersion)
             {
-                if (!(c is Behaviour b) || c.destroyed || !b.enabled || !b.awoken || !c.gameObject.activeInHierarchy) continue;
-                if (!b.started)
+                cached = ActiveComponents().OfType<Behaviour>().ToList();
+                cachedVersion = hierarchyVersion;
+            }
+            var behaviours = cached;
+            int version = hierarchyVersion;
+            foreach (var b in behaviours)
+            {
+                if (b.started || b.destroyed || !b.enabled || !b.awoken) continue;
+                if (version != hierarchyVersion && !b.gameObject.activeInHierarchy) continue;
+                b.started = true;
+                var r = Send(b, "Start");
+                if (r is IEnumerator e) StartCoroutine((MonoBehaviour)b, e);
+            }
+            foreach (var b in behaviours)
+            {
+                if (b.destroyed || !b.enabled || !b.started || Find(b.GetType(), "Update") == null) continue;
+                if (version != hierarchyVersion && !b.gameObject.activeInHierarchy) continue;
+                Send(b, "Update");
+            }
+            if (invokes.Count > 0)
+            {
+                foreach (var i in invokes.Where(x => x.at <= Time.time).OrderBy(x => x.at).ToList())
                 {
-                    b.started = true;
-                    var r = Send(b, "Start");
-                    if (r is IEnumerator e) StartCoroutine((MonoBehaviour)b, e);
+                    if (!invokes.Remove(i) || i.owner.destroyed) continue;
+                    Send(i.owner, i.method);
                 }
-            }
-            foreach (var c in ActiveComponents())
-            {
-                if (c is Behaviour b && !c.destroyed && b.enabled && b.started && c.gameObject.activeInHierarchy)
-                    Send(b, "Update");
-            }
-            foreach (var i in invokes.Where(x => x.at <= Time.time).OrderBy(x => x.at).ToList())
-            {
-                if (!invokes.Remove(i) || i.owner.destroyed) continue;
-                Send(i.owner, i.method);
             }
             RunCoroutines(false);
             RunCoroutines(true);
