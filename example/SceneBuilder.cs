@@ -118,11 +118,11 @@ public class SceneBuilder
         BuildSmallBehaviours();
         manager.Panels = panels;
 
+        foreach (var go in hidden) go.SetActive(false);
         managerRoot.SetActive(true);
         cameras.SetActive(true);
         CameraObject.SetActive(true);
         Root.SetActive(true);
-        foreach (var go in hidden) go.SetActive(false);
     }
 
     void BuildTop()
@@ -352,7 +352,7 @@ public class SceneBuilder
         var tabObject = Clickable(bar, name);
         var tab = tabObject.AddComponent<Tab>();
         tab.PanelName = panelName;
-        tab.Inside = Hidden(Obj("Inside", panelObject));
+        tab.Inside = panel.Content = Hidden(Obj("Inside", panelObject));
         tab.Open = Obj("Open", tabObject);
         tab.Close = Obj("Close", tabObject);
         tabObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(tab, "PressTab"));
@@ -523,6 +523,7 @@ public class SceneBuilder
         var exit = InfoPanel("Panel_Exit");
         var exitButton = Opener("ExitButton", exit);
         CC.ExitButton = exitButton.gameObject;
+        Label(exit, "Text", "exitAsk");
         Button(exit, "Exit_Yes", GS, "Exit");
 
         var otziv = Hidden(Obj("Panel_info_otziv", Root));
@@ -543,12 +544,13 @@ public class SceneBuilder
         var panel = go.AddComponent<T>();
         panel.Panel = panelName;
         panel.GroupID = group;
+        panel.Content = Hidden(Obj("Content", go));
         panels.Add(panel);
         return panel;
     }
 
-    /// <summary>A child of a SimplePanel: hidden with it until the panel is activated.</summary>
-    GameObject Part(SimplePanel panel, string name) { return Hidden(Obj(name, panel.gameObject)); }
+    /// <summary>A part of a SimplePanel's content: shown with it when the panel is activated.</summary>
+    static GameObject Part(SimplePanel panel, string name) { return Obj(name, panel.Content); }
 
     static UIMenuButton Menu(GameObject parent, string name, string panel, int group = 0)
     {
@@ -664,6 +666,7 @@ public class SceneBuilder
         tutor.TitlePopUp = Label(Part(tutor, "Title"), "Text");
         tutor.TextPopUpp = Label(Part(tutor, "Body"), "Text");
         CloseButton(tutor);
+        Menu(menu, "Menu_Tutor", "TutorPopups");
 
         var features = Panel<BuyFeaturesPanel>("BuyFeatures");
         features.BuyMultipack = Part(features, "Buy_MultiPack");

@@ -2,13 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the panels PanelManager opens by name. The panel's own object stays active while it
-/// is hidden (so Init can start coroutines); showing and hiding switch its children.
+/// is hidden (so Init can start coroutines); showing and hiding switch its Content.
 /// </summary>
 public class SimplePanel : MonoBehaviour
 {
     public string Panel;
     public int GroupID;
     public bool isActive;
+    public GameObject Content;
 
     /// <summary>
     /// Run once by PanelManager at start, or before the first activation if that comes first.
@@ -20,7 +21,7 @@ public class SimplePanel : MonoBehaviour
     public virtual void CutsomActivate()
     {
         isActive = true;
-        ShowChildren(true);
+        NGUITools.SetActive(Content, true);
     }
 
     /// <summary>
@@ -28,7 +29,7 @@ public class SimplePanel : MonoBehaviour
     /// </summary>
     public virtual void CutsomDeActivate()
     {
-        ShowChildren(false);
+        NGUITools.SetActive(Content, false);
     }
 
     protected virtual void OnEnable()
@@ -42,13 +43,5 @@ public class SimplePanel : MonoBehaviour
     public void DeactivateThis()
     {
         CutsomDeActivate();
-    }
-
-    void ShowChildren(bool state)
-    {
-        foreach (Transform child in transform)
-        {
-            NGUITools.SetActive(child.gameObject, state);
-        }
     }
 }

@@ -63,6 +63,7 @@ public class Units : MonoBehaviour
             ChangeBlessView();
         }
         CheckDamage();
+        GS.DpsCheck(gameObject);
         NGUITools.SetActive(gameObject, !hide);
     }
 
