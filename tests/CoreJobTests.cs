@@ -42,8 +42,8 @@ public class CoreJobTests : GameTest
     [Fact]
     public void AtMostTheAllowanceOfTapsCountsInASecond()
     {
-        PlayerPrefs.SetInt("LocationComplete", 49);
-        PlayerPrefs.SetInt("CurrentLocation", 50);
+        PlayerPrefs.SetInt("LocationComplete", 50);
+        PlayerPrefs.SetInt("CurrentLocation", 51);
         Restart();
         Run("tap 50");
         Assert.InRange((int)Game_Statistic.Clicks, 15, 16);
@@ -186,8 +186,8 @@ public class CoreJobTests : GameTest
     [Fact]
     public void LostComboOpensItsPanelWithTheLostValue()
     {
-        PlayerPrefs.SetInt("LocationComplete", 49);
-        PlayerPrefs.SetInt("CurrentLocation", 50);
+        PlayerPrefs.SetInt("LocationComplete", 50);
+        PlayerPrefs.SetInt("CurrentLocation", 51);
         Restart();
         for (int i = 0; i < 40; i++) Run("tap 15", "wait 1");
         Run("wait 11");
