@@ -155,13 +155,13 @@ public class Host
         return string.Join("\n", lines) + "\n";
     }
 
-    /// <summary>The text of the active label at path (or whose path ends with it).</summary>
+    /// <summary>The text of the active label at path (or whose path ends with it); null when none shows.</summary>
     public string Text(string path)
     {
         foreach (var go in Engine.Objects)
         {
             var label = go.GetComponent<UILabel>();
-            if (label != null && go.activeInHierarchy && (PathOf(go) == path || PathOf(go).EndsWith("/" + path))) return label.text;
+            if (label != null && label.text.Length > 0 && go.activeInHierarchy && (PathOf(go) == path || PathOf(go).EndsWith("/" + path))) return label.text;
         }
         return null;
     }

@@ -124,13 +124,12 @@ public class Units : MonoBehaviour
             GS.Text_Buy_Bless.color = Color.red;
         }
         ChangeBlessView();
-        CheckDamage();
-        GS.DpsCheck(gameObject);
     }
 
     /// <summary>
-    /// Shows the bless level: the bless icon becomes clickable (to take a bless back), the
-    /// sprites and background take the bless look. Game_Statistic.BackBless undoes it at 0.
+    /// Shows the bless level and the damage it gives: the bless icon becomes clickable (to take
+    /// a bless back), the sprites and background take the bless look. Game_Statistic.BackBless
+    /// undoes the look at 0.
     /// </summary>
     public void ChangeBlessView()
     {
@@ -141,6 +140,8 @@ public class Units : MonoBehaviour
         Background.color = Game_Statistic.BlessColorUnit;
         Background.MarkAsChanged();
         Text_BlessPercent.text = "+" + string.Format("{0:#,###0}", BlessLevel * (BlessPercent + Game_Statistic.Talant_8_number)) + "%";
+        CheckDamage();
+        GS.DpsCheck(gameObject);
     }
 
     /// <summary>

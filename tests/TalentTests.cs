@@ -1,0 +1,129 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using Xunit;
+
+/// <summary>Talents, their reset, blessings and the new world, played through the host.</summary>
+public class TalentTests : GameTest
+{
+    [Fact]
+    public void TalentFirstLevelCostsTheSlotThenLevelsCostTheirPrice()
+    {
+        Run("click Talant_1", "click BuyTalant");
+        Assert.Equal("9", Text("Top/Crystals"));
+        Assert.Equal("1", Text("Talant_1/Level"));
+        Assert.Equal("+5%", Text("TalantBuy/CurrentPercent"));
+        Assert.Equal("+10%", Text("TalantBuy/NextPercent"));
+        Run("click BuyTalant", "click BuyTalant");
+        Assert.Equal("6", Text("Top/Crystals"));
+        Assert.Equal(4.0, (double)Game_Statistic.UsedCrystal);
+        Run("click Talant_2", "click BuyTalant");
+        Assert.Equal("4", Text("Top/Crystals"));
+        Assert.Equal(4.0, (double)Game_Statistic.Talant_Cost_Slot);
+        Run("click XBuys");
+        Assert.Equal("x10", Text("XBuys/Count"));
+        Run("click BuyTalant");
+        Assert.Equal("1", Text("Talant_2/Level"));
+        Assert.Equal(1.2f, (float)Game_Statistic.Talant_2_number, 3);
+    }
+
+    [Fact]
+    public void TalentsStopAtTheirCapAndWithoutCrystals()
+    {
+        Save(("Crystal", "47"), ("FreeGift_", true));
+        Restart();
+        Run("click Talant_14", "click XBuys", "click BuyTalant");
+        Assert.Equal("9", Text("Talant_14/Level"));
+        Assert.Equal("Maximum", Text("TalantBuy/NextPercent"));
+        Assert.Equal("0 / 1", Text("Battle/Kills"));
+        Assert.Equal("10", Text("Top/Crystals"));
+        Run("click XBuys", "click XBuys", "click Talant_3", "click BuyTalant", "click Talant_4", "click BuyTalant", "click Talant_5", "click BuyTalant");
+        Assert.Equal("4", Text("Top/Crystals"));
+        Assert.Equal("1", Text("Talant_4/Level"));
+        Assert.Null(Text("Talant_5/Level"));
+    }
+
+    [Fact]
+    public void TalentThreeStepsByTiers()
+    {
+        Save(("Crystal", "10000"), ("Talant_3_number", 1.98f));
+        Restart();
+        Run("click Talant_3", "click BuyTalant", "click BuyTalant");
+        Assert.Equal(2.07f, (float)Game_Statistic.Talant_3_number, 3);
+        Assert.Equal("+111%", Text("TalantBuy/NextPercent"));
+        Assert.Equal(2.07f, ObscuredPrefs.GetFloat("Talant_3_number"), 3);
+    }
+
+    [Fact]
+    public void ResetGivesBackThreeQuartersAndRestoresTheDefaults()
+    {
+        Save(("Crystal", "100"));
+        Restart();
+        Run("click Talant_14", "click XBuys", "click BuyTalant", "click XBuys", "click XBuys", "click Talant_25", "click BuyTalant");
+        Assert.Equal(39.0, (double)Game_Statistic.UsedCrystal);
+        Run("click ResetTalants", "wait 0.1");
+        Assert.Equal(61 + 39 * 0.75, (double)Game_Statistic.Crystal);
+        Assert.Equal("0 / 10", Text("Battle/Kills"));
+        Assert.Equal(10f, (float)Game_Statistic.Talant_14_number);
+        Assert.Equal(1.0, (double)Game_Statistic.Talant_Cost_Slot);
+        Assert.False(Game_Statistic.CanResetTalants);
+        Assert.False(Host.Scene.GS.ResetTalantsButton.collider.enabled);
+        Restart();
+        Assert.Equal(1f, (float)Game_Statistic.Talant_25_number);
+        Assert.Equal(0, ObscuredPrefs.GetInt("Talant_Lvl_14"));
+        Run("click Tab_Stats", "click Tab_1");
+        Assert.Equal("1", Text("Talant_26/Level"));
+        Assert.Null(Text("Talant_14/Level"));
+    }
+
+    [Fact]
+    public void BlessRaisesDpsAndTakingItBackCostsTwoCrystals()
+    {
+        Save(("Free_Bless", 2), ("Level_Unit_2", 10), ("hide_2", false));
+        Restart();
+        Run("click Unit_2_Bless");
+        Assert.Equal("1", Text("Top/FreeBless"));
+        Assert.Equal("+10%", Text("Unit_2/BlessPercent"));
+        Assert.Equal("55 DPS", Text("Unit_2/Damage"));
+        Run("click Unit_2_BlessIcon", "click BackBless");
+        Assert.Equal("8", Text("Top/Crystals"));
+        Assert.Equal("2", Text("Top/FreeBless"));
+        Assert.Equal("50 DPS", Text("Unit_2/Damage"));
+        Assert.Null(Text("Unit_2/BlessLevel"));
+        Restart();
+        Assert.Equal(0, ObscuredPrefs.GetInt("BlessLevel_2"));
+    }
+
+    [Fact]
+    public void BlessIsNotTakenBackUnderTwoCrystals()
+    {
+        Save(("Crystal", "1"), ("FreeGift_", true), ("Free_Bless", 1), ("hide_2", false));
+        Restart();
+        Run("click Unit_2_Bless", "click Unit_2_BlessIcon", "click BackBless");
+        Assert.Equal("1", Text("Top/Crystals"));
+        Assert.Equal("1", Text("Unit_2/BlessLevel"));
+        Run("click Unit_3_Bless");
+        Assert.Null(Text("Unit_3/BlessLevel"));
+    }
+
+    [Fact]
+    public void NewWorldAddsTheEarnedCrystalsResetsProgressAndRebuildsTheScene()
+    {
+        Save(("CanRestart", true), ("Earned_Crystal", "50"), ("LocationComplete", 20), ("CurrentLocation", 21), ("Level_Unit_2", 10), ("hide_2", false), ("Gold", "999"));
+        Restart();
+        var oldScene = Host.Scene;
+        Run("click Open_Restart");
+        Assert.Equal("A new world gives 50 crystals", Text("Panel_Info_Restart/Crystals"));
+        Run("click Restart_Accept");
+        Assert.NotSame(oldScene, Host.Scene);
+        Assert.Equal("60", Text("Top/Crystals"));
+        Assert.Equal("0", Text("Top/Gold"));
+        Assert.Equal("1 Lvl", Text("Battle/Level"));
+        Assert.Equal("0 crystals for a new world", Text("Top/EarnedCrystals"));
+        Assert.Null(Text("Unit_2/Level"));
+        Assert.Equal(1, (int)Game_Statistic.TotalRestart);
+        Run("tap 6", "wait 1.3");
+        Assert.Equal("1 / 10", Text("Battle/Kills"));
+        Run("click Open_Restart", "click Restart_Accept");
+        Assert.Equal("60", Text("Top/Crystals"));
+        Assert.Equal(UnityEngine.Color.red, System.Linq.Enumerable.First(UnityEngine.Engine.Objects, o => o.name == "Accept").GetComponent<UILabel>().color);
+    }
+}
