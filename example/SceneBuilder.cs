@@ -618,6 +618,9 @@ public class SceneBuilder
 
         var master = Panel<UIPanelFixiMaster>("FixiMaster");
         Label(Part(master, "Text"), "Text", "masterDesc");
+        var masterBuy = Part(master, "Master_Buy");
+        masterBuy.AddComponent<Collider>();
+        masterBuy.AddComponent<UIButton>().onClick.Add(new EventDelegate(Crystal, "BuySome", BuysEnum.buy_fixiMaster));
         CloseButton(master);
         Menu(menu, "Menu_Master", "FixiMaster").Togller = true;
 
@@ -735,6 +738,7 @@ public class SceneBuilder
             var part = go.AddComponent<T>();
             part.Quests = new List<UIQuestPart.QuestItem> { new UIQuestPart.QuestItem { ActivateQuestNum = quest, ActivateQuestStage = stage, isFinalPart = final } };
             part.view = Obj("Marker", go);
+            Label(part.view, "Text", "questMarker");
             return part;
         }
         Quest<UIQuestPart>("Quest_0_Start", 0, 0);
