@@ -170,6 +170,12 @@ public class CoreJobTests : GameTest
         Assert.Equal("1 Ур", Text("Battle/Level"));
         Run("click Lang_Eng");
         Assert.Equal("On", Text("Settings_Monster/Text"));
+        Run("quit");
+        File.Delete(Prefs);
+        Start(language: "Russian");
+        Assert.Equal("Вкл", Text("Settings_Monster/Text"));
+        Restart();
+        Assert.Equal("Вкл", Text("Settings_Monster/Text"));
     }
 
     [Fact]

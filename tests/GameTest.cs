@@ -22,10 +22,10 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Starts the game again on the same save, as the player does after quitting.</summary>
-    protected Host Start(string server = "http://127.0.0.1:1/", bool development = false)
+    protected Host Start(string server = "http://127.0.0.1:1/", bool development = false, string language = "English")
     {
         UnityEngine.Random.Source = new System.Random(7);
-        return Host = new Host(Prefs, server, "English", development);
+        return Host = new Host(Prefs, server, language, development);
     }
 
     protected void Restart()

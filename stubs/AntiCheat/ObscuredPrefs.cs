@@ -38,7 +38,7 @@ namespace CodeStage.AntiCheat.Detectors
         int allowedFalsePositives, falsePositives;
         float nextCheck;
         readonly Stopwatch ticks = Stopwatch.StartNew();
-        readonly DateTime started = DateTime.UtcNow;
+        readonly DateTime startedAt = DateTime.UtcNow;
 
         public static void StartDetection(Action callback, float interval, int maxFalsePositives)
         {
@@ -53,7 +53,7 @@ namespace CodeStage.AntiCheat.Detectors
         {
             if (Time.realtimeSinceStartup < nextCheck) return;
             nextCheck = Time.realtimeSinceStartup + interval;
-            double monotonic = ticks.Elapsed.TotalSeconds, wall = (DateTime.UtcNow - started).TotalSeconds;
+            double monotonic = ticks.Elapsed.TotalSeconds, wall = (DateTime.UtcNow - startedAt).TotalSeconds;
             if (Math.Abs(monotonic - wall) > 1 && ++falsePositives > allowedFalsePositives && callback != null) callback();
         }
     }
