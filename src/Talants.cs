@@ -51,7 +51,7 @@ public class Talants : MonoBehaviour
     /// <summary>
     /// The crystals that leaving level `level` for the next one costs.
     /// </summary>
-    public static double PriceOfLevel(int number, int level)
+    static double PriceOfLevel(int level)
     {
         return level;
     }
@@ -71,7 +71,7 @@ public class Talants : MonoBehaviour
         }
         for (int i = 0; i < n; i++)
         {
-            cost += PriceOfLevel(Number, from + i);
+            cost += PriceOfLevel(from + i);
         }
         TotalCost = cost;
     }
@@ -84,7 +84,7 @@ public class Talants : MonoBehaviour
         double cost = slotPrice;
         for (int i = 1; i < level; i++)
         {
-            cost += PriceOfLevel(number, i);
+            cost += PriceOfLevel(i);
         }
         return cost;
     }
