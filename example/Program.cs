@@ -26,7 +26,14 @@ public static class Program
         string line;
         while (!host.Quit && (line = Console.ReadLine()) != null)
         {
-            Console.Write(host.Run(line));
+            try
+            {
+                Console.Write(host.Run(line));
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentNullException)
+            {
+                Console.WriteLine("usage: tap [N] | wait S | click NAME | type NAME TEXT | key escape | pause | resume | show [TEXT] | quit");
+            }
         }
         host.Run("quit");
         return 0;

@@ -23,7 +23,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static bool GetBool(string key, bool defaultValue = false) { return PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) != 0 : defaultValue; }
         public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
         public static string GetString(string key, string defaultValue = "") { return PlayerPrefs.GetString(key, defaultValue); }
-        public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }
         public static void DeleteKey(string key) { PlayerPrefs.DeleteKey(key); }
         public static void Save() { PlayerPrefs.Save(); }
     }

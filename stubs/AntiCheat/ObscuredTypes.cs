@@ -18,7 +18,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object obj) { return obj is ObscuredInt o ? Equals(o) : value.Equals(obj); }
         public override int GetHashCode() { return value.GetHashCode(); }
         public override string ToString() { return value.ToString(); }
-        public string ToString(string format) { return value.ToString(format); }
         public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
     }
 
@@ -35,7 +34,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object obj) { return obj is ObscuredFloat o ? Equals(o) : value.Equals(obj); }
         public override int GetHashCode() { return value.GetHashCode(); }
         public override string ToString() { return value.ToString(); }
-        public string ToString(string format) { return value.ToString(format); }
         public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
     }
 
@@ -52,7 +50,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object obj) { return obj is ObscuredDouble o ? Equals(o) : value.Equals(obj); }
         public override int GetHashCode() { return value.GetHashCode(); }
         public override string ToString() { return value.ToString(); }
-        public string ToString(string format) { return value.ToString(format); }
         public string ToString(string format, IFormatProvider provider) { return value.ToString(format, provider); }
     }
 

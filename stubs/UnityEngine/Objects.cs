@@ -113,18 +113,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type t) { return components.FirstOrDefault(t.IsInstanceOfType); }
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            var own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform)
-            {
-                var found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return null;
-        }
-        public IEnumerable<Component> Components { get { return components; } }
 
         public void SendMessage(string method)
         {
@@ -134,7 +122,6 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray(); }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy); }
 
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -153,7 +140,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-        public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
         public void SendMessage(string method) { gameObject.SendMessage(method); }
         public AudioSource audio { get { return gameObject.audio; } }
         public Collider collider { get { return gameObject.collider; } }
@@ -170,8 +156,6 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Vector3 position { get { return localPosition; } set { localPosition = value; } }
-        public int childCount { get { return Children.Count; } }
-        public Transform GetChild(int i) { return Children[i]; }
 
         public Transform parent
         {
@@ -217,11 +201,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
         public void Invoke(string method, float delay) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + delay }); }
         public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == method); }
-        public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.owner == this && i.method == method); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
