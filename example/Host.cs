@@ -24,8 +24,8 @@ public class Host
     /// </summary>
     public Host(string prefsPath, string server = null, string language = null, bool development = false)
     {
-        RestoreStatics();
         Engine.Reset();
+        RestoreStatics();
         PlayerPrefs.Open(prefsPath);
         Localization.Reload();
         Debug.isDebugBuild = development;
