@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Knows every SimplePanel by its Panel name and opens them: a non-pop-up closes the open
-/// non-pop-up, a group id closes the open panel of that group, a pop-up closes nothing.
+/// non-pop-up, a group id closes the open panel of that group, a pop-up closes nothing. The
+/// panel is shown before its CutsomActivate runs, so panels that do not call the base one show.
 /// </summary>
 public class PanelManager : MonoBehaviour
 {
@@ -65,7 +66,7 @@ public class PanelManager : MonoBehaviour
             }
             _openPanel = panel;
         }
-        panel.CutsomActivate();
+        Show(panel);
     }
 
     public void ActivatePanel(string name, int group)
@@ -81,6 +82,12 @@ public class PanelManager : MonoBehaviour
             open.CutsomDeActivate();
         }
         _openInGroup[group] = panel;
+        Show(panel);
+    }
+
+    void Show(SimplePanel panel)
+    {
+        NGUITools.SetActive(panel.Content, true);
         panel.CutsomActivate();
     }
 }

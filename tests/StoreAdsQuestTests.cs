@@ -21,6 +21,10 @@ public class StoreAdsQuestTests : GameTest
     [Fact]
     public void PaidPacksCreditWhatTheGameSaysDoubledTheFirstTime()
     {
+        Run("click Menu_BuyCrystal");
+        Assert.Equal("500", Text("BuyCrystal_Pack_1/FirstBuy/Count"));
+        Assert.Equal("250", Text("BuyCrystal_Pack_1/Count"));
+        Run("click BuyCrystal_Close");
         Unibiller.PayNextPurchase();
         Run("click Open_BuyCrystal", "click BuyCrystal_1");
         Assert.Equal(510.0, (double)Game_Statistic.Crystal);
@@ -32,6 +36,8 @@ public class StoreAdsQuestTests : GameTest
         Run("click BuyBless_2");
         Assert.Equal("60", Text("Top/FreeBless"));
         Restart();
+        Run("click Menu_BuyCrystal");
+        Assert.Null(Text("BuyCrystal_Pack_1/FirstBuy/Count"));
         Assert.False(Game_Statistic.FirstBuyBless);
         Assert.Equal("60", Text("Top/FreeBless"));
     }
