@@ -172,6 +172,7 @@ public class SceneBuilder
         CC.Skull = Obj("Skull", battle);
         CC.Timer = Hidden(Obj("Timer", battle));
         CC.TimerBoss = Label(CC.Timer, "Text");
+        CC.timerBoss = 30f;
         GS.TextRewardForBoss = Label(battle, "BossReward");
         CC.Sound = Obj("Sound", battle);
         CC.Sound.AddComponent<AudioSource>();
