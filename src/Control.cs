@@ -604,6 +604,8 @@ public class Control : MonoBehaviour
                         ObscuredPrefs.SetInt("NumberOfBoss", Game_Statistic.NumberOfBoss);
                         ObscuredPrefs.SetDouble("Earned_Crystal", Game_Statistic.Earned_Crystal);
                         ObscuredPrefs.SetBool("Boss_Kill_lvl_" + Game_Statistic.CurrentLocation, true);
+                        Game_Statistic.CanRestart = true;
+                        ObscuredPrefs.SetBool("CanRestart", true);
                         double bbb = Game_Statistic.Earned_Crystal;
                         GS.Restart_text_crystal.text = DoubleToText.CheckNumber(bbb) + " " + Localization.Get("restartCrystals");
                     }

@@ -77,11 +77,12 @@ public class Talants : MonoBehaviour
     }
 
     /// <summary>
-    /// What reaching `level` cost in all: the slot price and the price of every level before it.
+    /// What reaching `level` cost in all: the slot price (none for talent 26, open from the start)
+    /// and the price of every level before it.
     /// </summary>
     public static double CheckCostStatic(int number, float slotPrice, int level)
     {
-        double cost = slotPrice;
+        double cost = number == 26 ? 0 : slotPrice;
         for (int i = 1; i < level; i++)
         {
             cost += PriceOfLevel(i);

@@ -154,7 +154,7 @@ public class Units : MonoBehaviour
             TotalUnitDps = 0;
             return;
         }
-        double bless = 1 + BlessLevel * (BlessPercent + Game_Statistic.Talant_8_number) / 100f;
+        double bless = 1 + BlessLevel * (BlessPercent + Game_Statistic.Talant_8_number) / 100.0;
         TotalUnitDps = Dps * Level * UpgradeDps * PercentLevelUpgradeDPS * bless * Game_Statistic.Talant_12_number * Game_Statistic.Skill_2_Effect * Game_Statistic.Skill_6_Effect;
         TextUnit_Dps.text = string.Format(Localization.Get("top_menu_dps"), DoubleToText.CheckNumber(TotalUnitDps));
     }

@@ -75,21 +75,33 @@ public class TalentTests : GameTest
     }
 
     [Fact]
+    public void TalentTwentySixIsNotChargedASlotWhenUsedCrystalsAreRecountedAtStart()
+    {
+        Run("click Talant_26", "click BuyTalant", "click Talant_1", "click BuyTalant");
+        Assert.Equal("8", Text("Top/Crystals"));
+        Restart();
+        Run("click ResetTalants", "wait 0.1");
+        Assert.Equal(8 + 2 * 0.75, (double)Game_Statistic.Crystal);
+    }
+
+    [Fact]
     public void BlessRaisesDpsAndTakingItBackCostsTwoCrystals()
     {
-        Save(("Free_Bless", 2), ("Level_Unit_2", 10), ("hide_2", false));
+        Save(("Free_Bless", 3), ("Level_Unit_2", 3), ("hide_2", false), ("Level_Unit_3", 1), ("hide_3", false));
         Restart();
-        Run("click Unit_2_Bless");
-        Assert.Equal("1", Text("Top/FreeBless"));
-        Assert.Equal("+10%", Text("Unit_2/BlessPercent"));
-        Assert.Equal("55 DPS", Text("Unit_2/Damage"));
-        Run("click Unit_2_BlessIcon", "click BackBless");
+        Run("click Unit_2_Bless", "click Unit_2_Bless", "click Unit_3_Bless");
+        Assert.Equal("0", Text("Top/FreeBless"));
+        Assert.Equal("+20%", Text("Unit_2/BlessPercent"));
+        Assert.Equal("18 DPS", Text("Unit_2/Damage"));
+        Assert.Equal("44 DPS", Text("Unit_3/Damage"));
+        Assert.Equal("62 DPS", Text("Top/Dps"));
+        Run("click Unit_3_BlessIcon", "click BackBless");
         Assert.Equal("8", Text("Top/Crystals"));
-        Assert.Equal("2", Text("Top/FreeBless"));
-        Assert.Equal("50 DPS", Text("Unit_2/Damage"));
-        Assert.Null(Text("Unit_2/BlessLevel"));
+        Assert.Equal("1", Text("Top/FreeBless"));
+        Assert.Equal("40 DPS", Text("Unit_3/Damage"));
+        Assert.Null(Text("Unit_3/BlessLevel"));
         Restart();
-        Assert.Equal(0, ObscuredPrefs.GetInt("BlessLevel_2"));
+        Assert.Equal(0, ObscuredPrefs.GetInt("BlessLevel_3"));
     }
 
     [Fact]
@@ -105,25 +117,35 @@ public class TalentTests : GameTest
     }
 
     [Fact]
-    public void NewWorldAddsTheEarnedCrystalsResetsProgressAndRebuildsTheScene()
+    public void NewWorldOpensWithTheFirstCrystalBossAndRebuildsTheScene()
     {
-        Save(("CanRestart", true), ("Earned_Crystal", "50"), ("LocationComplete", 20), ("CurrentLocation", 21), ("Level_Unit_2", 10), ("hide_2", false), ("Gold", "999"));
+        Save(("LocationComplete", 99), ("CurrentLocation", 100), ("Level_Unit_6", 2000), ("Higher_level_6", 1250f), ("hide_6", false));
         Restart();
+        Run("click Open_Restart", "click Restart_Accept");
+        Assert.Equal("100 Lvl", Text("Battle/Level"));
+        Assert.Equal(UnityEngine.Color.red, AcceptColor());
+        Run("click Panel_Info_Restart_Close", "wait 2");
+        Assert.Equal("1 crystals for a new world", Text("Top/EarnedCrystals"));
         var oldScene = Host.Scene;
         Run("click Open_Restart");
-        Assert.Equal("A new world gives 50 crystals", Text("Panel_Info_Restart/Crystals"));
+        Assert.Equal("A new world gives 1 crystals", Text("Panel_Info_Restart/Crystals"));
+        Assert.Equal(UnityEngine.Color.white, AcceptColor());
         Run("click Restart_Accept");
         Assert.NotSame(oldScene, Host.Scene);
-        Assert.Equal("60", Text("Top/Crystals"));
+        Assert.Equal("11", Text("Top/Crystals"));
         Assert.Equal("0", Text("Top/Gold"));
         Assert.Equal("1 Lvl", Text("Battle/Level"));
         Assert.Equal("0 crystals for a new world", Text("Top/EarnedCrystals"));
-        Assert.Null(Text("Unit_2/Level"));
+        Assert.Null(Text("Unit_6/Level"));
         Assert.Equal(1, (int)Game_Statistic.TotalRestart);
-        Run("tap 6", "wait 1.3");
+        Run("wait 1", "tap 6", "wait 1.3");
         Assert.Equal("1 / 10", Text("Battle/Kills"));
         Run("click Open_Restart", "click Restart_Accept");
-        Assert.Equal("60", Text("Top/Crystals"));
-        Assert.Equal(UnityEngine.Color.red, System.Linq.Enumerable.First(UnityEngine.Engine.Objects, o => o.name == "Accept").GetComponent<UILabel>().color);
+        Assert.Equal("11", Text("Top/Crystals"));
+    }
+
+    static UnityEngine.Color AcceptColor()
+    {
+        return System.Linq.Enumerable.First(UnityEngine.Engine.Objects, o => o.name == "Accept").GetComponent<UILabel>().color;
     }
 }
