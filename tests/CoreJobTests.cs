@@ -102,6 +102,9 @@ public class CoreJobTests : GameTest
         Assert.Equal("5 Lvl", Text("Battle/Level"));
         Assert.Equal("0 / 1", Text("Battle/Kills"));
         Assert.Equal("29.3 sec", Text("Timer/Text"));
+        Restart();
+        Assert.Equal("5 Lvl", Text("Battle/Level"));
+        Assert.Equal("30.0 sec", Text("Timer/Text"));
         Run("wait 30");
         Assert.Equal("4 Lvl", Text("Battle/Level"));
         Assert.False(Game_Statistic.FarmMode);
