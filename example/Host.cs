@@ -29,7 +29,7 @@ public class Host
         PlayerPrefs.Open(prefsPath);
         Localization.Reload();
         Debug.isDebugBuild = development;
-        if (language != null) Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
+        if (language != null) Application.systemLanguage = Enum.TryParse(language, true, out SystemLanguage known) ? known : SystemLanguage.Unknown;
         if (server != null)
         {
             if (!server.EndsWith("/")) server += "/";
@@ -37,8 +37,9 @@ public class Host
             gConstants.urlPromoServer = server + "promo?";
         }
         Engine.SceneLoader = level => Scene = SceneBuilder.Build();
-        Scene = SceneBuilder.Build();
-        Frame();
+        SceneBuilder.BuildLoading();
+        Application.LoadLevel("Main");
+        Frames(2);
     }
 
     /// <summary>Game statics as a new process has them: recorded once, put back at each start.</summary>

@@ -75,6 +75,12 @@ public class SceneBuilder
         return s;
     }
 
+    /// <summary>The loading scene the game opens with: LoadLevel picks the language before the main scene writes a label.</summary>
+    public static void BuildLoading()
+    {
+        Obj("Loading", null).AddComponent<LoadLevel>();
+    }
+
     void Make()
     {
         var managerRoot = Obj("PanelManager", null);
@@ -100,7 +106,6 @@ public class SceneBuilder
         Crystal = CameraObject.AddComponent<Crystal>();
         CameraObject.AddComponent<EnemyStat>();
         CameraObject.AddComponent<Flurry>();
-        CameraObject.AddComponent<LoadLevel>();
         CameraObject.AddComponent<CheckAch>();
         CameraObject.AddComponent<ServerTime>();
         CameraObject.AddComponent<LogOutputInitializer>();

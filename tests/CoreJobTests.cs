@@ -177,8 +177,15 @@ public class CoreJobTests : GameTest
         File.Delete(Prefs);
         Start(language: "Russian");
         Assert.Equal("Вкл", Text("Settings_Monster/Text"));
+        Assert.Equal("1 Ур", Text("Battle/Level"));
+        Assert.Equal("0 кристаллов за новый мир", Text("Top/EarnedCrystals"));
+        Assert.Equal("Урон нажатия", Text("DamageType/Text"));
         Restart();
         Assert.Equal("Вкл", Text("Settings_Monster/Text"));
+        Run("quit");
+        File.Delete(Prefs);
+        Start(language: "German");
+        Assert.Equal("1 Lvl", Text("Battle/Level"));
     }
 
     [Fact]
