@@ -669,7 +669,7 @@ public class SceneBuilder
         quest.CloseButton = CloseButton(quest);
         quest.RewardLabel = Part(quest, "RewardLabel");
         quest.RewardButton = Part(quest, "Quest_Reward");
-        Menu(menu, "Menu_Quest", "Quest");
+        var menuQuest = Menu(menu, "Menu_Quest", "Quest").gameObject;
 
         var tutor = Panel<UIPanelTutorPopups>("TutorPopups", (int)DisplayLayers.PopUp);
         tutor.TitlePopUp = Label(Part(tutor, "Title"), "Text");
@@ -730,15 +730,20 @@ public class SceneBuilder
             h.ObjToRevie = Obj("NotBought", h.gameObject);
         });
 
-        BuildQuests(menu);
+        BuildQuests(quest.RewardButton, menuQuest);
     }
 
-    /// <summary>Quest markers of each kind, on the first quests of the chain.</summary>
-    void BuildQuests(GameObject menu)
+    /// <summary>
+    /// Quest markers of each kind, on the first quests of the chain. The quest panel's reward
+    /// button is a quest part of every final stage: it pays there and opens the panel anew.
+    /// </summary>
+    void BuildQuests(GameObject reward, GameObject menuQuest)
     {
         var quests = Obj("Quests", Root);
+        var finals = new List<UIQuestPart.QuestItem>();
         T Quest<T>(string name, int quest, int stage, bool final = false) where T : UIQuestPart
         {
+            if (final) finals.Add(new UIQuestPart.QuestItem { ActivateQuestNum = quest, ActivateQuestStage = stage, isFinalPart = true });
             var go = Obj(name, quests);
             go.AddComponent<Collider>();
             var part = go.AddComponent<T>();
@@ -768,6 +773,8 @@ public class SceneBuilder
         Quest<UIQuestSimpleWait>("Quest_5_Wait", 5, 1).timeWait = 30;
         Quest<UIQuestCrystalNeed>("Quest_5_Crystals", 5, 2, true).NeededCrystal = 1;
         Quest<UIQestNewWorldLock>("Quest_10_NewWorld", 10, 0);
+        reward.AddComponent<Collider>();
+        With<UIQuestPart>(reward, p => { p.Quests = finals; p.view = Obj("View", reward); p.ObjSendClick = menuQuest; });
     }
 
     void BuildSettingsAndLinks()

@@ -113,20 +113,27 @@ public class StoreAdsQuestTests : GameTest
     }
 
     [Fact]
-    public void QuestMarkersMoveTheQuestOnAndTheLastPaysAndStartsTheNext()
+    public void QuestMarkersMoveTheQuestOnAndTheRewardButtonPaysTheFinalPart()
     {
         Run("wait 3.1");
         Assert.Equal("(!) Quest", Text("Quest_0_Start/Marker/Text"));
         Run("click Quest_0_Start");
         Assert.Null(Text("Quest_0_Start/Marker/Text"));
         Assert.Contains("not clickable", Run("click Quest_0_Money"));
+        Run("click Menu_Quest");
+        Assert.Contains("not clickable", Run("click Quest_Reward"));
+        Run("click Quest_Close");
         GiveGold(5);
         Run("click Quest_0_Money", "click Menu_Quest");
         Assert.Equal("First gold", Text("Panel_Quest/Content/Title/Text"));
         Assert.Equal("Take your reward", Text("Panel_Quest/Content/Description/Text"));
-        Run("click Quest_0_Done");
+        Assert.Contains("no active object", Run("click Quest_Close"));
+        Run("click Quest_Reward");
         Assert.Equal("13", Text("Top/Crystals"));
         Assert.Equal("(!) Quest", Text("Quest_1_Start/Marker/Text"));
+        Assert.Null(Text("Quest_0_Done/Marker/Text"));
+        Run("click Quest_Close");
+        Assert.Null(Text("Panel_Quest/Content/Title/Text"));
         Restart();
         Run("wait 3.1");
         Assert.Equal("(!) Quest", Text("Quest_1_Start/Marker/Text"));
