@@ -36,6 +36,7 @@ public class Host
             gConstants.urlTimeServer = server + "time?";
             gConstants.urlPromoServer = server + "promo?";
         }
+        Unibiller.Inventory = gConstants.BuyList.Values;
         Engine.SceneLoader = level => Scene = SceneBuilder.Build();
         SceneBuilder.BuildLoading();
         Application.LoadLevel("Main");

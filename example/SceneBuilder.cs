@@ -515,10 +515,12 @@ public class SceneBuilder
         GS.Text_Crystal_Buy_4 = Label(crystals, "Pack_4");
         GS.Text_Crystal_Buy_5 = Label(crystals, "Pack_5");
         var packs = new[] { BuysEnum.buy_crystal_500, BuysEnum.buy_crystal_1200, BuysEnum.buy_crystal_2500, BuysEnum.buy_crystal_6500, BuysEnum.buy_crystal_14000 };
+        // The price writers stay active, so they hear the store report ready while the panel is closed.
+        var prices = Obj("StorePrices", Root);
         for (int i = 0; i < packs.Length; i++)
         {
             var b = Button(crystals, "BuyCrystal_" + (i + 1), Crystal, "BuySome", packs[i]);
-            With<UIUnibillLabel>(b, l => { l.PurchaseId = packs[i]; l.LabelPrice = Label(b, "Price"); });
+            With<UIUnibillLabel>(Obj("Price_" + (i + 1), prices), l => { l.PurchaseId = packs[i]; l.LabelPrice = Label(b, "Price"); });
         }
 
         var blessPacks = InfoPanel("Panel_BuyBless");

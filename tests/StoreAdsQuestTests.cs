@@ -10,9 +10,11 @@ public class StoreAdsQuestTests : GameTest
     int Count(string text) { return Log.ToString().Split('\n').Count(l => l.Contains(text)); }
 
     [Fact]
-    public void UnpaidPurchaseCreditsNothingAndReleasesTheBlock()
+    public void PricesShowAndAnUnpaidPurchaseCreditsNothingAndReleasesTheBlock()
     {
-        Run("click Open_BuyCrystal", "click BuyCrystal_1", "click BuyCrystal_1");
+        Run("wait 5", "click Open_BuyCrystal");
+        for (int i = 1; i <= 5; i++) Assert.NotNull(Text("BuyCrystal_" + i + "/Price"));
+        Run("click BuyCrystal_1", "click BuyCrystal_1");
         Assert.Equal(2, Count("not paid"));
         Assert.Equal("10", Text("Top/Crystals"));
         Assert.True(Game_Statistic.FirstBuyCrystals);

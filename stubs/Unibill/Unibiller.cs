@@ -1,6 +1,7 @@
 // Stand-in for the billing kit (Unibiller, PurchasableItem, UnibillState) and the game's
 // receipt check service (InAppPurchaseChecking). The store answers unpaid: it is ready on a
-// later frame, a restore finds no purchases and a purchase ends cancelled. Only a test's own
+// later frame with the game's inventory priced from its own small price list, a restore finds
+// no purchases and a purchase ends cancelled. Only a test's own
 // call to PayNextPurchase makes the next purchase pay; then it is recorded, a receipt is issued
 // and onPurchaseComplete is raised.
 using System;
@@ -25,6 +26,20 @@ public static class Unibiller
     internal static readonly HashSet<string> issuedReceipts = new HashSet<string>();
     static bool payNext;
 
+    /// <summary>The game's product ids, as the game's build hands the kit its inventory (the host sets it).</summary>
+    public static IEnumerable<string> Inventory = new string[0];
+
+    /// <summary>The store's price of each product, by the product id's last part.</summary>
+    static readonly Dictionary<string, string> prices = new Dictionary<string, string>
+    {
+        { "tideesh_pack_1", "$0.99" }, { "tideesh_pack_2", "$1.99" }, { "tideesh_pack_3", "$3.99" },
+        { "tideesh_pack_4", "$8.99" }, { "tideesh_pack_5", "$17.99" },
+        { "tideesheffect_10", "$0.99" }, { "tideesheffect_30", "$2.49" }, { "tideesheffect_75", "$4.99" },
+        { "tideesheffect_220", "$12.99" }, { "tideesheffect_550", "$24.99" },
+        { "multipack", "$4.99" }, { "combosubscript", "$2.99" }, { "combo_forever", "$9.99" },
+        { "infinitypomogator", "$4.99" }, { "fiximaster", "$3.99" },
+    };
+
     public static event Action<UnibillState> onBillerReady;
     public static event Action<PurchasableItem> onPurchaseComplete;
     public static event Action<PurchasableItem> onPurchaseCancelled;
@@ -33,6 +48,7 @@ public static class Unibiller
 
     public static void Initialise(List<PurchasableItem> extraItems)
     {
+        foreach (var id in Inventory) GetPurchasableItemById(id);
         Engine.OnNextFrame(() => onBillerReady?.Invoke(UnibillState.SUCCESS));
     }
 
@@ -43,8 +59,9 @@ public static class Unibiller
 
     public static PurchasableItem GetPurchasableItemById(string id)
     {
-        if (!items.TryGetValue(id, out var item)) items[id] = item = new PurchasableItem { Id = id };
-        return item;
+        if (items.TryGetValue(id, out var item)) return item;
+        prices.TryGetValue(id.Substring(id.LastIndexOf('.') + 1), out var price);
+        return items[id] = new PurchasableItem { Id = id, localizedPriceString = price ?? string.Empty };
     }
 
     public static PurchasableItem[] AllPurchasableItems { get { return items.Values.ToArray(); } }
