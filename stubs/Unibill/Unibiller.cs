@@ -1,9 +1,9 @@
 // Stand-in for the billing kit (Unibiller, PurchasableItem, UnibillState) and the game's
 // receipt check service (InAppPurchaseChecking). The store answers unpaid: it is ready on a
 // later frame with the game's inventory priced from its own small price list, a restore finds
-// no purchases and a purchase ends cancelled. Only a test's own
-// call to PayNextPurchase makes the next purchase pay; then it is recorded, a receipt is issued
-// and onPurchaseComplete is raised.
+// no purchases and a purchase ends cancelled. Only a test's own call to PayNextPurchase makes
+// the next purchase pay; then it is recorded, a receipt is issued and onPurchaseComplete is
+// raised.
 using System;
 using System.Collections.Generic;
 using System.Linq;
