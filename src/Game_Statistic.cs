@@ -1116,7 +1116,7 @@ public class Game_Statistic : MonoBehaviour
     public void ActivateLocation()
     {
         LocationComplete = ObscuredPrefs.GetInt("LocationComplete", 0);
-        ObscuredPrefs.SetInt("CurrentLocation", LocationComplete);
+        ObscuredPrefs.SetInt("CurrentLocation", LocationComplete + 1);
         CurrentLocation = LocationComplete + 1;
         if(CurrentLocation % 5 == 0)
         {
@@ -1336,7 +1336,7 @@ public class Game_Statistic : MonoBehaviour
         if(CurrentLocation <= LocationComplete || (CurrentLocation > LocationComplete && ReadyToNextLoc == true))
         {
             CanCreateTreasure = false;
-            if(CurrentLocation >= LocationComplete)
+            if(CurrentLocation > LocationComplete)
             {
                 FarmNewLevel();
             }
@@ -1467,7 +1467,7 @@ public class Game_Statistic : MonoBehaviour
     #region => Bless methods
     public void CheckTextBlessCost()
     {
-        if(Crystal <= 2f)
+        if(Crystal < 2f)
         {
             Text_Cost_Reset_Bless.color = Color.red;
         }

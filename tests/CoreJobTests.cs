@@ -92,6 +92,9 @@ public class CoreJobTests : GameTest
         Run("click ArrowRight2");
         Assert.Equal("2 Lvl", Text("Battle/Level"));
         Assert.Equal("0 / 10", Text("Battle/Kills"));
+        Run("click ArrowLeft2", "click ArrowRight2");
+        Assert.Equal(1, (int)Game_Statistic.LocationComplete);
+        Assert.Equal(2, (int)Game_Statistic.CurrentLocation);
 
         Run("click Farm");
         PlayerPrefs.SetInt("LocationComplete", 3);
@@ -223,6 +226,9 @@ public class CoreJobTests : GameTest
         Assert.True(log.Split('\n').Count(l => l.Contains("Main Camera plays Track_")) >= 2);
         Assert.Contains("Hit_1 plays", log);
         Assert.Contains("Enemy_", log);
+        Host.Scene.CameraObject.GetComponent<Music>().Music_ = new[] { new AudioClip { name = "Solo", length = 1 } };
+        Assert.True(System.Threading.Tasks.Task.Run(() => Run("wait 130")).Wait(20000));
+        Assert.True(Log.ToString().Split('\n').Count(l => l.Contains("Main Camera plays Solo")) >= 2);
     }
 
     [Fact]
