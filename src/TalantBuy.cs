@@ -68,12 +68,11 @@ public class TalantBuy: MonoBehaviour
                 // and later levels from the talent's own TotalCost.
                 if (Father.Level >= 1)
                 {
+                    // Recomputes TotalCost for a single level, so the check and the charge both use
+                    // this level's price.
+                    Father.CheckCost(1);
                     if (Game_Statistic.Crystal >= Father.TotalCost)
                     {
-                        // Recomputes TotalCost for a single level before it is charged. The
-                        // affordability check above still used the previous value, so this order
-                        // keeps the charge at the one-level price.
-                        Father.CheckCost(1);
                         Game_Statistic.Crystal -= Father.TotalCost;
                         Game_Statistic.UsedCrystal += Father.TotalCost;
                         Father.Level++;
@@ -156,6 +155,9 @@ public class TalantBuy: MonoBehaviour
                 CrystalNumber++;
             else
                 CrystalNumber = 0;
+            // After the batch, TotalCost is recomputed for CountToBuy levels so the colour and the
+            // displayed price match the next click.
+            Father.CheckCost(CountToBuy);
             if (Game_Statistic.Crystal >= Father.TotalCost)
                 Father.Text_Open.color = Color.green;
             else
@@ -167,9 +169,6 @@ public class TalantBuy: MonoBehaviour
                 GS.ResetTalantsButton.collider.enabled = true;
                 GS.Text_Reset_Talants.color = Color.white;
             }
-            // After the batch, TotalCost is recomputed for CountToBuy levels so the displayed
-            // price matches the next click.
-            Father.CheckCost(CountToBuy);
             GS.DpsCheck(2);
         }
         // The view is refreshed even when nothing was bought.

@@ -21,8 +21,9 @@ public class TalentTests : GameTest
         Run("click XBuys");
         Assert.Equal("x10", Text("XBuys/Count"));
         Run("click BuyTalant");
-        Assert.Equal("1", Text("Talant_2/Level"));
-        Assert.Equal(1.2f, (float)Game_Statistic.Talant_2_number, 3);
+        Assert.Equal("1", Text("Top/Crystals"));
+        Assert.Equal("3", Text("Talant_2/Level"));
+        Assert.Equal(1.6f, (float)Game_Statistic.Talant_2_number, 3);
     }
 
     [Fact]
