@@ -119,6 +119,14 @@ public class AnimationSprites : MonoBehaviour {
 					_simekaCycles++;
 					_curAnimation = 1;
 				}
+				// The next entry starts from its own position and facing, as after its frames run out.
+				if (_curAnimation < ManAnimations.Count)
+				{
+					if (ManAnimations [_curAnimation].FromV3 != Vector3.zero) {
+						UnitySprite.transform.localPosition = ManAnimations [_curAnimation].FromV3;
+					}
+					UnitySprite.transform.localScale = ManAnimations [_curAnimation].isInvertedSprite ? new Vector3 (-150, 150, 150) : new Vector3 (150, 150, 150);
+				}
 
 			}
 			else

@@ -9,6 +9,11 @@ public class UIQuestLocation : UIQuestPart
 	/// </summary>
 	public List<int> SpecificLocation = new List<int>();
 
+	/// <summary>
+	/// The entry for the current quest item; an empty list counts as -1.
+	/// </summary>
+	int Target { get { return SpecificLocation.Count == 0 ? -1 : SpecificLocation[curLocalQuestIndex]; } }
+
 	public override void OnEnable()
 	{
 		base.OnEnable();
@@ -30,8 +35,8 @@ public class UIQuestLocation : UIQuestPart
 	{
 		isActivate = true;
 		// If the player is already at or past the target, e.g. at 15 with target 10, the part
-		// completes at once.
-		if ((int)Game_Statistic.CurrentLocation >= SpecificLocation[curLocalQuestIndex])
+		// completes at once; with no target or -1, only on a multiple of 5.
+		if (Target == -1 ? (int)Game_Statistic.CurrentLocation % 5 == 0 : (int)Game_Statistic.CurrentLocation >= Target)
 		{
 			UIPanelQuest.UpdateQuest(Quests[curLocalQuestIndex].isFinalPart);
 		}
@@ -40,7 +45,7 @@ public class UIQuestLocation : UIQuestPart
 	private void OnChangeLocation()
 	{
 		if (!isActivate) return;
-        Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaa " + SpecificLocation[curLocalQuestIndex] + " " + curLocalQuestIndex);
+        Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaa " + Target + " " + curLocalQuestIndex);
 
 
 		// Visible only on a multiple of 5 that equals the target, or on any such location when the
@@ -55,7 +60,7 @@ public class UIQuestLocation : UIQuestPart
     private void OnEnemyKill()
     {
         if (!isActivate) return;
-        Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaa " + SpecificLocation[curLocalQuestIndex] + " " + curLocalQuestIndex);
+        Debug.Log("aaaaaaaaaaaaaaaaaaaaaaaa " + Target + " " + curLocalQuestIndex);
 
 
         // A kill on the target location completes the part. Unlike activation, a later location

@@ -21,13 +21,14 @@ public class UIQuestSimpleWait : UIQuestPart
     public override void CustomDeactivate()
     {
         cIsS = true;
+        StopAllCoroutines();
         base.CustomDeactivate();
     }
 
     private IEnumerator WaitQuest()
     {
         yield return new WaitForSeconds(timeWait);
-        // cIsS is set on deactivation, which cancels the pending show.
+        // Deactivation stops this wait and sets cIsS, which cancels the pending show.
         if (cIsS)
             yield break;
 

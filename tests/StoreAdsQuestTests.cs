@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -103,7 +104,14 @@ public class StoreAdsQuestTests : GameTest
     {
         Save(("CountPomogator", 1));
         Restart();
+        foreach (var character in Engine.Objects.Where(o => o.name.StartsWith("Character_")))
+            character.GetComponent<AnimationSprites>().ManAnimations = new List<AnimationSprites.ManualAnimation>
+            {
+                new AnimationSprites.ManualAnimation { SpriteList = new List<Sprite> { new Sprite() }, NeedMove = true, FromV3 = new Vector3(100, 0, 0), Speed = 1000 },
+                new AnimationSprites.ManualAnimation { SpriteList = new List<Sprite> { new Sprite() }, RepeatCount = 100, FromV3 = new Vector3(50, 0, 0), isInvertedSprite = true }
+            };
         Run("click Menu_Helper", "click Helper_Activate", "wait 1");
+        Assert.Contains(Engine.Objects, o => o.name == "Sprite" && o.transform.localScale.x == -150 && o.transform.localPosition.x == 50);
         Assert.Equal("10 per tap", Text("Top/TapDamage"));
         Assert.Contains("PlayAnim", Log.ToString());
         Assert.Equal(0, ObscuredPrefs.GetInt("CountPomogator"));
@@ -139,6 +147,26 @@ public class StoreAdsQuestTests : GameTest
         Restart();
         Run("wait 3.1");
         Assert.Equal("(!) Quest", Text("Quest_1_Start/Marker/Text"));
+    }
+
+    [Fact]
+    public void QuestPartsWaitForAFittingLevelAndTheirFullTime()
+    {
+        var boss = Engine.Objects.First(o => o.name == "Quest_4_Boss").GetComponent<UIQuestLocation>();
+        boss.SpecificLocation = new List<int>();
+        UIPanelQuest.UpdateQuest(4, 1, false);
+        boss.SpecificLocation = new List<int> { -1 };
+        UIPanelQuest.UpdateQuest(4, 1, false);
+        Assert.Equal(4, UIPanelQuest.curActiveQuest);
+        Assert.Equal(1, UIPanelQuest.curActiveQuestPart);
+        UIPanelQuest.UpdateQuest(5, 1, false);
+        Run("wait 20");
+        UIPanelQuest.UpdateQuest(5, 0, false);
+        UIPanelQuest.UpdateQuest(5, 1, false);
+        Run("wait 15");
+        Assert.Null(Text("Quest_5_Wait/Marker/Text"));
+        Run("wait 16");
+        Assert.Equal("(!) Quest", Text("Quest_5_Wait/Marker/Text"));
     }
 
     [Fact]

@@ -201,6 +201,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
         public void Invoke(string method, float delay) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + delay }); }
         public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == method); }
     }
