@@ -57,20 +57,20 @@ public class EnemyStat : MonoBehaviour {
 			// chain by the regular factor, so bosses do not compound.
 			if(i%5==4)
 			{
-				count=Math.Ceiling(last*15.5649995803833);
+				count=Math.Ceiling(last*15.565f);
 				HP[i]=count.ToString();
-				count=Math.Ceiling(last*1.565000057220459f);
+				count=Math.Ceiling(last*1.565f);
 				last=count;
-				countM=Math.Ceiling(lastM*15.5699996948242f);
+				countM=Math.Ceiling(lastM*15.57f);
 				Money[i]=countM.ToString();
-				countM=Math.Ceiling(lastM*1.5700000524520874f);
+				countM=Math.Ceiling(lastM*1.57f);
 				lastM=countM;
 			}
 			else{
-				count=Math.Ceiling(last*1.565000057220459f);
+				count=Math.Ceiling(last*1.565f);
 				last=count;
 				HP[i]=count.ToString();
-				countM=Math.Ceiling(lastM*1.5700000524520874);
+				countM=Math.Ceiling(lastM*1.57f);
 				lastM=countM;
 				Money[i]=countM.ToString();
 			}
@@ -86,19 +86,19 @@ public class EnemyStat : MonoBehaviour {
 				count=Math.Ceiling(last*14.5);
 				
 				HP[i]=count.ToString();
-				count=Math.Ceiling(last*1.4500000476837158);
+				count=Math.Ceiling(last*1.45f);
 				last=count;
 				countM=Math.Ceiling(lastM*14.5f);
 				
 				Money[i]=countM.ToString();
-				countM=Math.Ceiling(lastM*1.4500000476837158);
+				countM=Math.Ceiling(lastM*1.45f);
 				lastM=countM;
 			}
 			else{
-				count=Math.Ceiling(last*1.4500000476837158);
+				count=Math.Ceiling(last*1.45f);
 				last=count;
 				HP[i]=count.ToString();
-				countM=Math.Ceiling(lastM*1.4500000476837158);
+				countM=Math.Ceiling(lastM*1.45f);
 				lastM=countM;
 				Money[i]=countM.ToString();
 			}
@@ -110,19 +110,19 @@ public class EnemyStat : MonoBehaviour {
 				count=Math.Ceiling(last*14.0);
 				
 				HP[i]=count.ToString();
-				count=Math.Ceiling(last*1.399999976158142);
+				count=Math.Ceiling(last*1.4f);
 				last=count;
 				countM=Math.Ceiling(lastM*14.0f);
 				
 				Money[i]=countM.ToString();
-				countM=Math.Ceiling(lastM*1.399999976158142);
+				countM=Math.Ceiling(lastM*1.4f);
 				lastM=countM;
 			}
 			else{
-				count=Math.Ceiling(last*1.399999976158142);
+				count=Math.Ceiling(last*1.4f);
 				last=count;
 				HP[i]=count.ToString();
-				countM=Math.Ceiling(lastM*1.399999976158142);
+				countM=Math.Ceiling(lastM*1.4f);
 				lastM=countM;
 				Money[i]=countM.ToString();
 			}
