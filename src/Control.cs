@@ -458,22 +458,22 @@ public class Control : MonoBehaviour
                     {
                         if (Game_Statistic.Skill_8_Effect == 5)
                         {
-                            giveMoneySkill = (double)En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.002f * Game_Statistic.Talant_25_number;
+                            giveMoneySkill = En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.002f * Game_Statistic.Talant_25_number;
                         }
                         else
                         {
-                            giveMoneySkill = (double)En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.001f * Game_Statistic.Talant_25_number;
+                            giveMoneySkill = En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.001f * Game_Statistic.Talant_25_number;
                         }
                     }
                     else
                     {
                         if (Game_Statistic.Skill_8_Effect == 5)
                         {
-                            giveMoneySkill = (double)En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.02f * Game_Statistic.Talant_25_number;
+                            giveMoneySkill = En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.02f * Game_Statistic.Talant_25_number;
                         }
                         else
                         {
-                            giveMoneySkill = (double)En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.01f * Game_Statistic.Talant_25_number;
+                            giveMoneySkill = En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.01f * Game_Statistic.Talant_25_number;
                         }
                     } 
                 }
@@ -482,11 +482,11 @@ public class Control : MonoBehaviour
                     if (Game_Statistic.Skill_8_Effect == 5)
                     {
                         // The 9.5 × Talant_5_number factor is the same chest bonus used in Dead.
-                        giveMoneySkill = (double)En.Money * (9.5f * Game_Statistic.Talant_5_number) * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.02f * Game_Statistic.Talant_25_number;
+                        giveMoneySkill = En.Money * (9.5f * Game_Statistic.Talant_5_number) * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.02f * Game_Statistic.Talant_25_number;
                     }
                     else
                     {
-                        giveMoneySkill = (double)En.Money * (9.5f * Game_Statistic.Talant_5_number) * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.01f * Game_Statistic.Talant_25_number;
+                        giveMoneySkill = En.Money * (9.5f * Game_Statistic.Talant_5_number) * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect * 0.01f * Game_Statistic.Talant_25_number;
                     }
                 }
                 
@@ -533,13 +533,13 @@ public class Control : MonoBehaviour
             {
                 // Kill gold = Money × UpgradeMoney × Talant_1 × idle gold bonus × drop multiplier
                 // × Skill_4. For example, 100 × 2 × 1 × 1 × 10 × 1 = 2000.
-                giveMoney = (double)En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * mnozhitel * Game_Statistic.Skill_4_Effect;
+                giveMoney = En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * mnozhitel * Game_Statistic.Skill_4_Effect;
             }
             else
             {
                 // Chests multiply the base by 9.5 × Talant_5_number. With Talant_5 at 1, a
                 // 100-gold chest gives 950 before the other factors.
-                giveMoney = (double)En.Money * (9.5f * Game_Statistic.Talant_5_number) * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * mnozhitel * Game_Statistic.Skill_4_Effect;
+                giveMoney = En.Money * (9.5f * Game_Statistic.Talant_5_number) * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * mnozhitel * Game_Statistic.Skill_4_Effect;
             }
 
             // The money prefab range grows with the first four locations. Boss locations and
@@ -858,6 +858,6 @@ public class Control : MonoBehaviour
     public void CheckGiveMoneyForVideo()
     {
         // Video gold uses the kill formula without the ×10 drop roll and without the chest bonus.
-        giveMoneyVideo = (double)En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect;
+        giveMoneyVideo = En.Money * Game_Statistic.UpgradeMoney * Game_Statistic.Talant_1_number * Game_Statistic.Talant4_BonusGoldIdle * Game_Statistic.Skill_4_Effect;
     }
 }

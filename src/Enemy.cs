@@ -32,25 +32,25 @@ public class Enemy: MonoBehaviour {
 	public void SelectMonster(){
 			// CurrentLocation is 1-based; location 1 reads index 0, so it must stay within 1..2200
 			// or the lookup throws.
-			MaxHP = System.Convert.ToDouble(EnemyStat.HP[(int)Game_Statistic.CurrentLocation-1]);
+			MaxHP = System.Convert.ToDouble(EnemyStat.HP[Game_Statistic.CurrentLocation-1]);
 			Copy_CurrentHP_ForText = MaxHP;
-			Money = System.Convert.ToDouble(EnemyStat.Money[(int)Game_Statistic.CurrentLocation - 1]);
+			Money = System.Convert.ToDouble(EnemyStat.Money[Game_Statistic.CurrentLocation - 1]);
 			TextNameEnemy.text = Localization.Get(keyName);
 			
 			// Every fifth location is a boss: health is scaled by Talant_9_number and a crystal
 			// reward may apply.
-			if((int)Game_Statistic.CurrentLocation%5==0){
-				MaxHP = MaxHP * (float)Game_Statistic.Talant_9_number;
+			if(Game_Statistic.CurrentLocation%5==0){
+				MaxHP = MaxHP * Game_Statistic.Talant_9_number;
 				Boss = true;
 
-				if((int)Game_Statistic.CurrentLocation >=100){
+				if(Game_Statistic.CurrentLocation >=100){
 					// From location 100, a boss at a multiple of 100 always grants crystals until
 					// its Boss_Kill_lvl_ flag is set, with no roll.
-					if((int)Game_Statistic.CurrentLocation%100==0){
+					if(Game_Statistic.CurrentLocation%100==0){
 						if(!ObscuredPrefs.GetBool("Boss_Kill_lvl_"+Game_Statistic.CurrentLocation)){
 							// Reward is floor(NumberOfBoss * Talant_3_number); e.g. 4 bosses at
 							// 1.5 gives 6.
-							RewardBoss = Math.Floor((int)Game_Statistic.NumberOfBoss*(float)Game_Statistic.Talant_3_number);
+							RewardBoss = Math.Floor(Game_Statistic.NumberOfBoss*Game_Statistic.Talant_3_number);
 							TextRewardForBoss.text = string.Format(Localization.Get("bossRew"),RewardBoss);
 						}else{
 							RewardBoss = 0;
@@ -65,8 +65,8 @@ public class Enemy: MonoBehaviour {
 								var randomChance = UnityEngine.Random.Range(0f,100f);
 								// The chance is 25 percent plus Talant_17_number; with the talent
 								// at 5, a roll below 30 wins.
-								if(randomChance<25+(float)Game_Statistic.Talant_17_number){
-									RewardBoss =  Math.Floor((int)Game_Statistic.NumberOfBoss*(float)Game_Statistic.Talant_3_number);;
+								if(randomChance<25+Game_Statistic.Talant_17_number){
+									RewardBoss =  Math.Floor(Game_Statistic.NumberOfBoss*Game_Statistic.Talant_3_number);
 									TextRewardForBoss.text = string.Format(Localization.Get("bossRew"),RewardBoss);
 									ObscuredPrefs.SetInt("Boss_Crystal_lvl_"+Game_Statistic.CurrentLocation, 1);
 								}else{
@@ -77,7 +77,7 @@ public class Enemy: MonoBehaviour {
 							}
 							else if(ObscuredPrefs.GetInt("Boss_Crystal_lvl_"+Game_Statistic.CurrentLocation,0)==1)
 							{
-								RewardBoss =  Math.Floor((int)Game_Statistic.NumberOfBoss*(float)Game_Statistic.Talant_3_number);
+								RewardBoss =  Math.Floor(Game_Statistic.NumberOfBoss*Game_Statistic.Talant_3_number);
 								TextRewardForBoss.text = string.Format(Localization.Get("bossRew"),RewardBoss);
 							}
 							else if(ObscuredPrefs.GetInt("Boss_Crystal_lvl_"+Game_Statistic.CurrentLocation,0)==2)
@@ -109,9 +109,9 @@ public class Enemy: MonoBehaviour {
 	/// values remain.
 	/// </summary>
 	public void TreasureSummon(){
-		MaxHP = System.Convert.ToDouble(EnemyStat.HP[(int)Game_Statistic.CurrentLocation-1]);
+		MaxHP = System.Convert.ToDouble(EnemyStat.HP[Game_Statistic.CurrentLocation-1]);
 		Copy_CurrentHP_ForText = MaxHP;
-		Money = System.Convert.ToDouble(EnemyStat.Money[(int)Game_Statistic.CurrentLocation - 1]);
+		Money = System.Convert.ToDouble(EnemyStat.Money[Game_Statistic.CurrentLocation - 1]);
 		TextNameEnemy.text = Localization.Get("item_chest");
 		CurrentHP = MaxHP;
 	}

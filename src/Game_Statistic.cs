@@ -1069,7 +1069,7 @@ public class Game_Statistic : MonoBehaviour
     {
         LightDps();
 
-        TotalClickDamage = System.Math.Ceiling(((double)Unit_1.GetComponent<Units>().Dps * (int)Unit_1.GetComponent<Units>().Level + BasicClickDamage) * AchBonusDps * UpgradeClickDamage * UpgradeDPSForAll * Talant_2_number * Combo_value_total * (InfinityPomogatorIsRun || InfinityPomogator == true ? 10 : 1) + (Dps_CopyForText * PercentClickDamage * Skill_7_Effect));
+        TotalClickDamage = System.Math.Ceiling((Unit_1.GetComponent<Units>().Dps * Unit_1.GetComponent<Units>().Level + BasicClickDamage) * AchBonusDps * UpgradeClickDamage * UpgradeDPSForAll * Talant_2_number * Combo_value_total * (InfinityPomogatorIsRun || InfinityPomogator == true ? 10 : 1) + (Dps_CopyForText * PercentClickDamage * Skill_7_Effect));
 
         Text_Damage_Click.text = string.Format(Localization.Get("top_menu_click"), DoubleToText.CheckNumber(TotalClickDamage));
     }
@@ -1088,7 +1088,7 @@ public class Game_Statistic : MonoBehaviour
             }
         }
         #endregion
-        Unit_1.GetComponent<Units>().TextUnit_Dps.text = string.Format(Localization.Get("top_menu_click"), DoubleToText.CheckNumber((double)Unit_1.GetComponent<Units>().Dps * (int)Unit_1.GetComponent<Units>().Level + BasicClickDamage));
+        Unit_1.GetComponent<Units>().TextUnit_Dps.text = string.Format(Localization.Get("top_menu_click"), DoubleToText.CheckNumber(Unit_1.GetComponent<Units>().Dps * Unit_1.GetComponent<Units>().Level + BasicClickDamage));
         LightClickDamageCheck();
     }
     #endregion
@@ -1705,11 +1705,11 @@ public class Game_Statistic : MonoBehaviour
         }
         else if(MaxLevel <= 100)
         {
-            levelStr = ((int)MaxLevel / 10 * 10).ToString();
+            levelStr = (MaxLevel / 10 * 10).ToString();
         }
         else
         {
-            levelStr = ((int)MaxLevel / 100 * 100).ToString();
+            levelStr = (MaxLevel / 100 * 100).ToString();
         }
         if(TotalRestart > 0)
         {

@@ -48,7 +48,7 @@ public class MoneyFall : MonoBehaviour {
 		if (Settings.Switch_GoldText == true) {
             // Gold is split evenly across the Number coins, rounded; for example 1000 gold over 4
             // coins shows 250 on each.
-            money = DoubleToText.CheckNumber (Math.Round ((double)CTR.giveMoney / Number));
+            money = DoubleToText.CheckNumber (Math.Round (CTR.giveMoney / Number));
             foreach (Transform Child in transform)
             {
                 CTR.TextMoney[Control.TextMoneyNumber].GetComponent<UILabel>().text = money;

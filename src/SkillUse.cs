@@ -166,10 +166,10 @@ public class SkillUse : MonoBehaviour {
 		}
 		if(Game_Statistic.Skill_8_Effect == 6) {
 			BackIcon.color = Color.yellow;
-			Game_Statistic.Skill_6_Effect = (double)Game_Statistic.Skill_6_Effect + 0.1f;
+			Game_Statistic.Skill_6_Effect = Game_Statistic.Skill_6_Effect + 0.1f;
 		} else {
 			BackIcon.color = Color.green;
-			Game_Statistic.Skill_6_Effect = (double)Game_Statistic.Skill_6_Effect + 0.05f;
+			Game_Statistic.Skill_6_Effect = Game_Statistic.Skill_6_Effect + 0.05f;
 		}
 		ObscuredPrefs.SetDouble("Skill_6_Effect",Game_Statistic.Skill_6_Effect);
 		foreach(GameObject Unit in GS.AllUnits) {

@@ -361,10 +361,10 @@ public class TalantBuy: MonoBehaviour
             case 13:
                 // The value is cast to int before formatting. The next-level preview is five times
                 // the current value, matching the growth in TalantActivateMath.
-                Father.Text_CurrentLevelPercent.text = "+" + string.Format("{0:#,###0}", (int)(float)Game_Statistic.Talant_13_number) + Localization.Get("tal_gold");
+                Father.Text_CurrentLevelPercent.text = "+" + string.Format("{0:#,###0}", (int)Game_Statistic.Talant_13_number) + Localization.Get("tal_gold");
                 if ((Father.Level != Father.MaximumLevel || Father.MaximumLevel == 0))
                 {
-                    Father.Text_NextLevelPercent.text = "+" + string.Format("{0:#,###0}", ((int)(float)Game_Statistic.Talant_13_number * 5)) + Localization.Get("tal_gold");
+                    Father.Text_NextLevelPercent.text = "+" + string.Format("{0:#,###0}", ((int)Game_Statistic.Talant_13_number * 5)) + Localization.Get("tal_gold");
                 }
                 else
                 {
@@ -389,9 +389,9 @@ public class TalantBuy: MonoBehaviour
                 // example, cost 1000 at 0.96 shows 960.
                 foreach (GameObject obj in GS.AllUnits)
                 {
-                    obj.GetComponent<Units>().Text_Cost.text = DoubleToText.CheckNumber((double)obj.GetComponent<Units>().Cost * Game_Statistic.Talant_15_number);
+                    obj.GetComponent<Units>().Text_Cost.text = DoubleToText.CheckNumber(obj.GetComponent<Units>().Cost * Game_Statistic.Talant_15_number);
                 }
-                GS.Unit_1.GetComponent<Units>().Text_Cost.text = DoubleToText.CheckNumber(((double)GS.Unit_1.GetComponent<Units>().Cost * Game_Statistic.Talant_15_number));
+                GS.Unit_1.GetComponent<Units>().Text_Cost.text = DoubleToText.CheckNumber(GS.Unit_1.GetComponent<Units>().Cost * Game_Statistic.Talant_15_number);
                 Father.Text_CurrentLevelPercent.text = "" + System.Math.Round((Game_Statistic.Talant_15_number - 1f) * 100f) + "%";
                 if ((Father.Level != Father.MaximumLevel || Father.MaximumLevel == 0))
                 {
@@ -622,7 +622,7 @@ public class TalantBuy: MonoBehaviour
                 {
                     i = i * 5;
                 }
-                Game_Statistic.Talant_13_number = (float)i;
+                Game_Statistic.Talant_13_number = i;
                 ObscuredPrefs.SetFloat ("Talant_13_number", Game_Statistic.Talant_13_number);
                 break;
             case 14:

@@ -100,7 +100,7 @@ public class UIPanelOfflineReward : SimplePanel {
         double Gold = System.Convert.ToDouble(EnemyStat.Money[Location]);
         // Repairs done offline = seconds times damage per second divided by enemy health; e.g.
         // 3600 s at 10 dps against 1000 HP gives 36.
-        double timeCount = (double)((double)OfflineTime * (double)dps / (double)HP);
+        double timeCount = OfflineTime * dps / HP;
         if (double.IsNaN(timeCount))
             timeCount = 0;
         // Skill cooldowns also run down while away.
@@ -139,8 +139,8 @@ public class UIPanelOfflineReward : SimplePanel {
                 Debug.Log(TimerSecToActive + " secDo ! " + (TimerSecToActive % 3600) + "");
                 NGUITools.SetActive(HaveMasterFixi, false);
                 // Remaining wait shown as hours and minutes; e.g. 5000 s shows 1 h 23 min.
-                int H = (int)(TimerSecToActive / 3600);
-                int M = (int)((TimerSecToActive % 3600) / 60);
+                int H = TimerSecToActive / 3600;
+                int M = (TimerSecToActive % 3600) / 60;
                 string str = string.Format(Localization.Get("OfflineFixiMasterAfter"), H, M);
                 MasterFixiBoxLabel.text = str;
             }  
@@ -157,7 +157,7 @@ public class UIPanelOfflineReward : SimplePanel {
             timeCount = 0;
             if (OfflineTime >= 3600)
             {
-                timeCount = System.Math.Round((double)((float)OfflineTime / (float)3600));
+                timeCount = System.Math.Round(OfflineTime / 3600f);
             }
         }
         if (timeCount < 1 && !TakeMaster)

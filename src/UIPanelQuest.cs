@@ -138,7 +138,7 @@ public class UIPanelQuest : SimplePanel
         if (isDone)
         {
             Debug.Log("QUEST FIN");
-            Game_Statistic.Crystal += (ObscuredDouble) allQ[curActiveQuest].RewardCount;
+            Game_Statistic.Crystal += allQ[curActiveQuest].RewardCount;
             var tempCrystal = Game_Statistic.Crystal;
             ObscuredPrefs.SetDouble("Crystal", Game_Statistic.Crystal);
             // "#,###0" groups thousands, so 12345 shows as "12,345" with the culture's separator.

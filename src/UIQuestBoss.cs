@@ -26,7 +26,7 @@ public class UIQuestBoss : UIQuestPart
     {
         if (!isActivate) return;
         // Shown only on every fifth location: 10 shows it, 12 does not.
-        collider.enabled = (int) Game_Statistic.CurrentLocation%5 == 0;
-        NGUITools.SetActive(view, (int) Game_Statistic.CurrentLocation%5 == 0);
+        collider.enabled = Game_Statistic.CurrentLocation%5 == 0;
+        NGUITools.SetActive(view, Game_Statistic.CurrentLocation%5 == 0);
     }
 }

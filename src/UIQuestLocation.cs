@@ -36,7 +36,7 @@ public class UIQuestLocation : UIQuestPart
 		isActivate = true;
 		// If the player is already at or past the target, e.g. at 15 with target 10, the part
 		// completes at once; with no target or -1, only on a multiple of 5.
-		if (Target == -1 ? (int)Game_Statistic.CurrentLocation % 5 == 0 : (int)Game_Statistic.CurrentLocation >= Target)
+		if (Target == -1 ? Game_Statistic.CurrentLocation % 5 == 0 : Game_Statistic.CurrentLocation >= Target)
 		{
 			UIPanelQuest.UpdateQuest(Quests[curLocalQuestIndex].isFinalPart);
 		}
@@ -50,7 +50,7 @@ public class UIQuestLocation : UIQuestPart
 
 		// Visible only on a multiple of 5 that equals the target, or on any such location when the
 		// target is -1.
-		var v = ((int)Game_Statistic.CurrentLocation % 5 == 0 && (SpecificLocation.Count == 0 || (int)Game_Statistic.CurrentLocation == SpecificLocation[curLocalQuestIndex] || SpecificLocation[curLocalQuestIndex]==-1));
+		var v = (Game_Statistic.CurrentLocation % 5 == 0 && (SpecificLocation.Count == 0 || Game_Statistic.CurrentLocation == SpecificLocation[curLocalQuestIndex] || SpecificLocation[curLocalQuestIndex]==-1));
       
 	  Debug.Log(gameObject + " OnChangeLocation " + v);
 		collider.enabled = v;
@@ -65,9 +65,9 @@ public class UIQuestLocation : UIQuestPart
 
         // A kill on the target location completes the part. Unlike activation, a later location
         // does not count here.
-        if ((int)Game_Statistic.CurrentLocation % 5 == 0)
+        if (Game_Statistic.CurrentLocation % 5 == 0)
         {
-            if(SpecificLocation.Count == 0 || (int)Game_Statistic.CurrentLocation == SpecificLocation[curLocalQuestIndex] || SpecificLocation[curLocalQuestIndex] == -1)
+            if(SpecificLocation.Count == 0 || Game_Statistic.CurrentLocation == SpecificLocation[curLocalQuestIndex] || SpecificLocation[curLocalQuestIndex] == -1)
             {
                 UIPanelQuest.UpdateQuest(Quests[curLocalQuestIndex].isFinalPart);
             }

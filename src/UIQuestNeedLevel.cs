@@ -29,7 +29,7 @@ public class UIQuestNeedLevel : UIQuestPart
         if (!isActivate) return;
 
         // Polled every frame, with the level compared as an int.
-        if ((int) Unit.Level >= LevelNeeded)
+        if (Unit.Level >= LevelNeeded)
         {
             View();
         }

@@ -69,7 +69,7 @@ public class Units : MonoBehaviour
 
     void ShowLevel()
     {
-        Cost = System.Math.Ceiling(BaseCost * System.Math.Pow(1.07, (int)Level));
+        Cost = System.Math.Ceiling(BaseCost * System.Math.Pow(1.07, Level));
         Text_Cost.text = DoubleToText.CheckNumber(Cost * Game_Statistic.Talant_15_number);
         Text_Level.text = Level + " " + Localization.Get("Lvl");
     }
@@ -167,7 +167,7 @@ public class Units : MonoBehaviour
         double dps = TotalUnitDps;
         if (!withSkills)
         {
-            dps /= (int)Game_Statistic.Skill_2_Effect;
+            dps /= Game_Statistic.Skill_2_Effect;
         }
         return dps;
     }
