@@ -606,8 +606,7 @@ public class Control : MonoBehaviour
                         ObscuredPrefs.SetBool("Boss_Kill_lvl_" + Game_Statistic.CurrentLocation, true);
                         Game_Statistic.CanRestart = true;
                         ObscuredPrefs.SetBool("CanRestart", true);
-                        double bbb = Game_Statistic.Earned_Crystal;
-                        GS.Restart_text_crystal.text = DoubleToText.CheckNumber(bbb) + " " + Localization.Get("restartCrystals");
+                        GS.Restart_text_crystal.text = DoubleToText.CheckNumber(Game_Statistic.Earned_Crystal) + " " + Localization.Get("restartCrystals");
                     }
                     // Every tenth location from 100 up also grants one free blessing, once per
                     // location, tracked by its own prefs flag.
@@ -615,13 +614,12 @@ public class Control : MonoBehaviour
                     {
                         if (!ObscuredPrefs.GetBool("Bless_Gift_lvl_" + Game_Statistic.CurrentLocation))
                         {
-                            int ddd;
                             Game_Statistic.Free_Bless++;
                             ObscuredPrefs.SetInt("Free_Bless", Game_Statistic.Free_Bless);
                             ObscuredPrefs.SetBool("Bless_Gift_lvl_" + Game_Statistic.CurrentLocation, true);
-                            ddd = (int)Game_Statistic.Free_Bless;
-                            GS.UnusedBless.text = string.Empty + string.Format("{0:#,###0}", ddd);
-                            GS.RootUnusedBless.text = string.Empty + string.Format("{0:#,###0}", ddd);
+                            int freeBless = Game_Statistic.Free_Bless;
+                            GS.UnusedBless.text = string.Empty + string.Format("{0:#,###0}", freeBless);
+                            GS.RootUnusedBless.text = string.Empty + string.Format("{0:#,###0}", freeBless);
                         }
                     }
                 }

@@ -47,8 +47,7 @@ public class ControlPanel : MonoBehaviour
         Panel.transform.localPosition = Vector3.zero;
         if (Panel.name == "Panel_Info_Restart")
         {
-			double earn = Game_Statistic.Earned_Crystal;
-			Text_CrystalSoul.text = string.Format(Localization.Get("getStars"), DoubleToText.CheckNumber(earn));
+			Text_CrystalSoul.text = string.Format(Localization.Get("getStars"), DoubleToText.CheckNumber(Game_Statistic.Earned_Crystal));
 			if (!Game_Statistic.CanRestart)
                 Text_Accept_Restart.color = Color.red;
             else
@@ -69,8 +68,8 @@ public class ControlPanel : MonoBehaviour
             {
                 Text_Buy.color = Color.red;
             }
-            int tor = (int)Game_Statistic.Free_Bless;
-            UnusedBless.text = string.Empty + string.Format("{0:#,###0}", tor);
+            int freeBless = Game_Statistic.Free_Bless;
+            UnusedBless.text = string.Empty + string.Format("{0:#,###0}", freeBless);
         }
         else if (Panel.name == "Panel_BuyCrystal")
         {

@@ -308,8 +308,7 @@ public class Game_Statistic : MonoBehaviour
         int m = MonsterBuy;
         Stat_Monster_Buy.text = "" + string.Format("{0:#,###0}", m);
 
-        double restart = Earned_Crystal;
-        Restart_text_crystal.text = string.Format("{0:#,###0}", DoubleToText.CheckNumber(restart)) + " " + Localization.Get("restartCrystals");
+        Restart_text_crystal.text = string.Format("{0:#,###0}", DoubleToText.CheckNumber(Earned_Crystal)) + " " + Localization.Get("restartCrystals");
 
         FarmMode = ObscuredPrefs.GetBool("FarmMode", true);
         #endregion

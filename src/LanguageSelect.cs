@@ -21,7 +21,6 @@ public class LanguageSelect : MonoBehaviour {
 		Game_Statistic.Camera.GetComponent<Control>().LevelLocation.text = string.Format(Localization.Get("locationLvl"), Game_Statistic.CurrentLocation);
 		Game_Statistic.Camera.GetComponent<Game_Statistic>().DpsCheck(Game_Statistic.Camera.GetComponent<Game_Statistic>().AllUnits[1]);
 		Game_Statistic.Camera.GetComponent<Game_Statistic>().DpsCheck(Game_Statistic.Camera.GetComponent<Game_Statistic>().Unit_1.gameObject);
-		double crystal = Game_Statistic.Earned_Crystal;
-		Game_Statistic.Camera.GetComponent<Game_Statistic>().Restart_text_crystal.text = string.Format(Localization.Get("crystalSel"), DoubleToText.CheckNumber(crystal));
+		Game_Statistic.Camera.GetComponent<Game_Statistic>().Restart_text_crystal.text = string.Format(Localization.Get("crystalSel"), DoubleToText.CheckNumber(Game_Statistic.Earned_Crystal));
 	}
 }

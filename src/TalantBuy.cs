@@ -143,10 +143,9 @@ public class TalantBuy: MonoBehaviour
         {
             Father.Text_Level.text = "" + Father.Level;
             Father.GetComponent<Talants>().Talant_Sprite.color = Color.white;
-            double cry = Game_Statistic.Crystal;
             // Shows the balance through DoubleToText.CheckNumber. The unlock branch formats the
             // raw number instead.
-            CrystalValue.text = "" + string.Format("{0:#,###0}", DoubleToText.CheckNumber(cry));
+            CrystalValue.text = "" + string.Format("{0:#,###0}", DoubleToText.CheckNumber(Game_Statistic.Crystal));
             ObscuredPrefs.SetDouble("Crystal", Game_Statistic.Crystal);
             ObscuredPrefs.SetDouble("UsedCrystal", Game_Statistic.UsedCrystal);
             ObscuredPrefs.SetInt("Talant_Lvl_" + Father.Number, Father.Level);

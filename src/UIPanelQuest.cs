@@ -139,10 +139,9 @@ public class UIPanelQuest : SimplePanel
         {
             Debug.Log("QUEST FIN");
             Game_Statistic.Crystal += allQ[curActiveQuest].RewardCount;
-            var tempCrystal = Game_Statistic.Crystal;
             ObscuredPrefs.SetDouble("Crystal", Game_Statistic.Crystal);
             // "#,###0" groups thousands, so 12345 shows as "12,345" with the culture's separator.
-            Game_Statistic.Camera.GetComponent<Game_Statistic>().Text_Crystal.text = string.Empty + string.Format("{0:#,###0}", tempCrystal);
+            Game_Statistic.Camera.GetComponent<Game_Statistic>().Text_Crystal.text = string.Empty + string.Format("{0:#,###0}", Game_Statistic.Crystal);
             // The reward is paid before this switch because it reads allQ at the old quest number.
             curActiveQuest = allQ[curActiveQuest].ChildQuest;
             curActiveQuestPart = 0;
