@@ -135,8 +135,8 @@ public class AnimationSprites : MonoBehaviour {
 				_isMoving = true;
 				// Steps toward ToV3 at Speed units per second. From 0 to 100 at Speed 50 with a
 				// 0.02 s frame moves +1.
-				float Tempf = ManAnimations[_curAnimation].FromV3.x - ManAnimations[_curAnimation].ToV3.x > 0 ? ManAnimations[_curAnimation].Speed * Time.deltaTime : ManAnimations[_curAnimation].Speed * Time.deltaTime * -1;
-				UnitySprite.transform.localPosition -= new Vector3(Tempf, 0,0);
+				float step = ManAnimations[_curAnimation].FromV3.x - ManAnimations[_curAnimation].ToV3.x > 0 ? ManAnimations[_curAnimation].Speed * Time.deltaTime : ManAnimations[_curAnimation].Speed * Time.deltaTime * -1;
+				UnitySprite.transform.localPosition -= new Vector3(step, 0,0);
 			}
 		}
 		_timer += Time.deltaTime;

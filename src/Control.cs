@@ -62,7 +62,7 @@ public class Control : MonoBehaviour
     /// DefaultCheckClick.
     /// </summary>
     public ObscuredInt checkClick = 15;
-    private float cvd;
+    private float comboValue;
     public AudioClip Audio_ClickPanel;
     public AudioClip Audio_NextLevel;
     private RaycastHit hit;
@@ -287,9 +287,9 @@ public class Control : MonoBehaviour
         // Combo multiplier = 1 + Talant_26_number × Combo_Click. For example, 0.01 × 20 clicks
         // gives 1.2.
         Game_Statistic.Combo_value_total = 1 + (Game_Statistic.Talant_26_number * Game_Statistic.Combo_Click);
-        cvd = (float)Game_Statistic.Combo_value_total;
+        comboValue = (float)Game_Statistic.Combo_value_total;
         NGUITools.SetActive(Text_Combo_Percent.gameObject, true);
-        Text_Combo_Percent.text = string.Format(Localization.Get("comboText"), cvd);
+        Text_Combo_Percent.text = string.Format(Localization.Get("comboText"), comboValue);
     }
 
     public void ClickButton(bool click)

@@ -305,8 +305,8 @@ public class Game_Statistic : MonoBehaviour
 
         int buy = BuyUnits;
         Stat_BuyUnits.text = "" + string.Format("{0:#,###0}", buy);
-        int m = MonsterBuy;
-        Stat_Monster_Buy.text = "" + string.Format("{0:#,###0}", m);
+        int monsterBuy = MonsterBuy;
+        Stat_Monster_Buy.text = "" + string.Format("{0:#,###0}", monsterBuy);
 
         Restart_text_crystal.text = string.Format("{0:#,###0}", DoubleToText.CheckNumber(Earned_Crystal)) + " " + Localization.Get("restartCrystals");
 

@@ -58,7 +58,7 @@ public class TalantBuy: MonoBehaviour
     /// </summary>
     public void BuyTalant()
     {
-        bool child = false;
+        bool bought = false;
         for (int i = 0; i < CountToBuy; i++)
         {
             // MaximumLevel 0 means the talent has no level cap.
@@ -76,7 +76,7 @@ public class TalantBuy: MonoBehaviour
                         Game_Statistic.Crystal -= Father.TotalCost;
                         Game_Statistic.UsedCrystal += Father.TotalCost;
                         Father.Level++;
-                        child = true;
+                        bought = true;
                         // Applies and saves this level's effect at once, so a batch of N levels
                         // runs the effect step N times.
                         TalantActivateMath();
@@ -88,7 +88,7 @@ public class TalantBuy: MonoBehaviour
                     // the upgrade branch.
                     if (Game_Statistic.Crystal >= Game_Statistic.Talant_Cost_Slot)
                     {
-                        child = true;
+                        bought = true;
                         // The button switches from unlock text to upgrade text once the talent is
                         // open.
                         Father.Text_Open.text = Localization.Get("tal_upgrade");
@@ -139,7 +139,7 @@ public class TalantBuy: MonoBehaviour
 
         // Runs only if at least one level was bought in this call. The label, balance, save and
         // sound are done once per click, not once per level.
-        if (child)
+        if (bought)
         {
             Father.Text_Level.text = "" + Father.Level;
             Father.GetComponent<Talants>().Talant_Sprite.color = Color.white;
@@ -616,12 +616,12 @@ public class TalantBuy: MonoBehaviour
                 // Set rather than incremented: the value is 512 × 5^(Level − 1). For example,
                 // Level 1 gives 512, Level 3 gives 12,800, and Level 10 gives 1,000,000,000. That
                 // last one is the highest level whose product stays within int.
-                int i = 512;
+                int gold = 512;
                 for (int z = 1; z < Father.Level; z++)
                 {
-                    i = i * 5;
+                    gold = gold * 5;
                 }
-                Game_Statistic.Talant_13_number = i;
+                Game_Statistic.Talant_13_number = gold;
                 ObscuredPrefs.SetFloat ("Talant_13_number", Game_Statistic.Talant_13_number);
                 break;
             case 14:

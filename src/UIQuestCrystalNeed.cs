@@ -30,9 +30,9 @@ public class UIQuestCrystalNeed : UIQuestPart
         if (!isActivate) return;
         // Counts crystals earned, not the current balance. Reaching exactly NeededCrystal is
         // enough.
-        var qe = NeededCrystal <= Game_Statistic.Earned_Crystal;
+        var visible = NeededCrystal <= Game_Statistic.Earned_Crystal;
         Debug.Log("STATE CRYSTAL " + NeededCrystal + " " + Game_Statistic.Earned_Crystal);
-        collider.enabled = qe;
-        NGUITools.SetActive(view, qe);
+        collider.enabled = visible;
+        NGUITools.SetActive(view, visible);
     }
 }

@@ -50,11 +50,11 @@ public class UIQuestLocation : UIQuestPart
 
 		// Visible only on a multiple of 5 that equals the target, or on any such location when the
 		// target is -1.
-		var v = (Game_Statistic.CurrentLocation % 5 == 0 && (SpecificLocation.Count == 0 || Game_Statistic.CurrentLocation == SpecificLocation[curLocalQuestIndex] || SpecificLocation[curLocalQuestIndex]==-1));
+		var visible = (Game_Statistic.CurrentLocation % 5 == 0 && (SpecificLocation.Count == 0 || Game_Statistic.CurrentLocation == SpecificLocation[curLocalQuestIndex] || SpecificLocation[curLocalQuestIndex]==-1));
       
-	  Debug.Log(gameObject + " OnChangeLocation " + v);
-		collider.enabled = v;
-		NGUITools.SetActive(view, v);
+	  Debug.Log(gameObject + " OnChangeLocation " + visible);
+		collider.enabled = visible;
+		NGUITools.SetActive(view, visible);
 	}
 
     private void OnEnemyKill()
