@@ -1343,6 +1343,7 @@ public class Game_Statistic : MonoBehaviour
             {
                 CurrentLocation += 1;
                 ObscuredPrefs.SetInt("CurrentLocation", CurrentLocation);
+                NeedMonsterKill = CurrentLocation % 5 == 0 ? 1 : (int)Talant_14_number;
                 LevelCheck();
             }
             if(Control.Enemy != null)

@@ -111,6 +111,8 @@ public class CoreJobTests : GameTest
         Run("wait 30");
         Assert.Equal("4 Lvl", Text("Battle/Level"));
         Assert.False(Game_Statistic.FarmMode);
+        Run("click Loc_3", "click ArrowRight2");
+        Assert.Equal("0 / 1", Text("Battle/Kills"));
     }
 
     [Fact]
